@@ -1,0 +1,8 @@
+namespace LorleVia.Controls
+{
+    public enum PlacementTargetOption
+    {
+        Parent,
+        ParentContainer
+    }
+}
