@@ -46,7 +46,7 @@ namespace GAMeasurement
 
             this.webClient = new WebClient();
             // The completion handler sends the next queued payload.
-            this.webClient.UploadStringCompleted += webClient_UploadStringCompleted;
+            this.webClient.UploadDataCompleted += webClient_UploadDataCompleted;
         }
 
         public string UserAgentString
@@ -178,15 +178,11 @@ namespace GAMeasurement
         }
 
         /// <summary>
-        /// An upload error is rethrown from the handler, and the next payload is sent only after a
-        /// successful completion.
+        /// Sends the next queued payload once an upload has completed. A failed upload loses its
+        /// hit only: the error is not rethrown, as that would end the host application.
         /// </summary>
-        private void webClient_UploadStringCompleted(object sender, UploadStringCompletedEventArgs e)
+        private void webClient_UploadDataCompleted(object sender, UploadDataCompletedEventArgs e)
         {
-            if (e.Error != null)
-            {
-                throw e.Error;
-            }
             SendPayload();
         }
     }

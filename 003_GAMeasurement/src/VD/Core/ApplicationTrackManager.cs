@@ -1,10 +1,11 @@
 using System;
-using GAMeasurement;
+using GAMeasurement.Payloads;
 
-namespace VD.Core
+namespace GAMeasurement
 {
     /// <summary>
-    /// Holds the single shared tracker instance. InitManager must run before Tracker is read.
+    /// Holds the single shared tracker instance. Instance initializes it on first use; otherwise
+    /// InitManager must run before Tracker is read.
     /// </summary>
     public class ApplicationTrackManager
     {
@@ -14,6 +15,24 @@ namespace VD.Core
         private static string TRACKING_ID = "UA-00000000-1";
 
         private static ApplicationTracker instance;
+
+        private static ApplicationTrackManager manager;
+
+        /// <summary>
+        /// Gets the shared manager, initializing the tracker on first use.
+        /// </summary>
+        public static ApplicationTrackManager Instance
+        {
+            get
+            {
+                if (manager == null)
+                {
+                    InitManager();
+                    manager = new ApplicationTrackManager();
+                }
+                return manager;
+            }
+        }
 
         /// <summary>
         /// Gets the application tracker instance for sending statistics to TelmeLin analytics.
@@ -37,6 +56,31 @@ namespace VD.Core
             // instance is left behind. The client ID is derived from the OS, machine and user, so
             // it is the same on every run.
             instance = new ApplicationTracker(TRACKING_ID, Utils.GetClientID(), "TelmeLin");
+        }
+
+        public void StartSession()
+        {
+            Tracker.PostData(new SessionControlPayload { Operation = SessionControlPayload.SessionOperation.start });
+        }
+
+        public void EndSession()
+        {
+            Tracker.PostData(new SessionControlPayload { Operation = SessionControlPayload.SessionOperation.end });
+        }
+
+        public void LogEvent(string category, string action, string label)
+        {
+            Tracker.PostData(new EventTrackingPayload { Category = category, Action = action, Label = label });
+        }
+
+        public void LogScreen(string name, int width, int height)
+        {
+            Tracker.PostData(new AppScreenTrackingPayload
+            {
+                AppName = Tracker.ApplicationName,
+                ScreenName = name,
+                ViewportSize = String.Format("{0}x{1}", width, height)
+            });
         }
     }
 }
