@@ -15,7 +15,7 @@ namespace LorleVia.Controls
         /// </summary>
         private static readonly Dictionary<string, string> Ext2IconMap = new Dictionary<string, string>
         {
-            {".3pg"      , "3pg"},
+            {".3gp"      , "3gp"},
             {".aac"      , "aac"},
             {".ac3"      , "ac3"},
             {".aiff"     , "aiff"},

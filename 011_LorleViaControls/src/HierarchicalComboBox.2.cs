@@ -279,11 +279,11 @@ namespace LorleVia.Controls
         /// Breadth-first lookup by Identity, so the match nearest the top wins. Returns null when
         /// nothing matches, or when ItemsSource is null or not a ProfileGroup sequence.
         /// </summary>
-        public LorleVia.Controls.Schema.ProfileGroup Search(string identify)
+        public ProfileGroup Search(string identify)
         {
             try
             {
-                return ((IEnumerable<LorleVia.Controls.Schema.ProfileGroup>)this.ItemsSource)
+                return ((IEnumerable<ProfileGroup>)this.ItemsSource)
                     .Flatten(profile => profile.Groups)
                     .FirstOrDefault(profile => profile.Identity == identify);
             }

@@ -6,7 +6,7 @@ namespace LorleVia.Controls
     {
 
         /// <summary>
-        /// Children whose icon is Default take this group's icon at call time. The list instance
+        /// Children whose icon is Parent (none set) take this group's icon at call time. The list instance
         /// itself becomes Groups.
         /// </summary>
         public static ProfileGroup AddSubProfiles(this ProfileGroup profileGroup, List<ProfileGroup> list)
@@ -14,7 +14,7 @@ namespace LorleVia.Controls
             foreach (var item in list)
             {
                 item.Parent = profileGroup;
-                if(item.Icon == ProfileIcon.Default)
+                if(item.Icon == ProfileGroupIcons.Parent)
                     item.Icon = profileGroup.Icon;
             }
             profileGroup.Groups = list;
