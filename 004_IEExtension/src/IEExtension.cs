@@ -196,7 +196,7 @@ namespace IEExtension
         /// </summary>
         private static string[] supportedSiteExpressions = {
             @"(?:[Bb][Ll][Ii][Pp]\.[Tt][Vv]/file/)(\w[\w|-]*)",
-            @"(?i)^ http://www.break.com/(?!RealTime|channels|pictures|games|a|gotm|gotd).+/(?!movie-trailers.html|break-originals.html|cute-girls.html|tv-shows.html|game-trailers.html|movies_nsfw.html).+",
+            @"(?i)^http://www.break.com/(?!RealTime|channels|pictures|games|a|gotm|gotd).+/(?!movie-trailers.html|break-originals.html|cute-girls.html|tv-shows.html|game-trailers.html|movies_nsfw.html).+",
             @"(http://)?([\w]*.)?buzznet\.com(/[\w]*.)*/video/(.*/)*[0-9]*", 
             @"[http://]?(\w*.)?[cC][lL][eE][vV][vV][eE][rR]\.[cC][oO][mM]/(\w*.)?/[vV][iI][dD][eE][oO][fF]?/(?<vid>[0-9]*)/",
 	    @"(?:[Dd][Aa][Ii][Ll][Yy][Mm][Oo][Tt][Ii][Oo][Nn]\..*video.(\w[\w|-]*))",
