@@ -52,7 +52,7 @@ namespace mshtml
     public interface IHTMLDOMAttribute2
     {
         string name { get; }
-        string value { get; set; }
+        string value { get; }
     }
 
     public interface IHTMLLocation
@@ -115,7 +115,7 @@ namespace mshtml
         }
     }
 
-    public class HTMLGenericElementClass : IHTMLElement, IHTMLElement2, IHTMLDOMNode, IHTMLStyle
+    public class HTMLGenericElementClass : IHTMLElement, IHTMLElement2, IHTMLDOMNode
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         readonly List<HTMLGenericElementClass> children = new List<HTMLGenericElementClass>();
@@ -149,19 +149,16 @@ namespace mshtml
         /// <summary>The attributes as name/value nodes.</summary>
         public object attributes
         {
-            get { return new AttributeCollection(values.Select(v => new DOMAttribute(this, v.Key))); }
+            get { return new AttributeCollection(values.Select(v => new DOMAttribute { name = v.Key, value = Convert.ToString(v.Value) })); }
         }
 
-        public int offsetLeft => Pixels(left);
-        public int offsetTop => Pixels(top);
+        public int offsetLeft => Pixels(style.left);
+        public int offsetTop => Pixels(style.top);
         public int offsetWidth => Pixels(getAttribute("width"));
         public int offsetHeight => Pixels(getAttribute("height"));
         public IHTMLElement offsetParent => parent;
 
-        public IHTMLStyle style => this;
-        public string position { get; set; }
-        public object left { get; set; }
-        public object top { get; set; }
+        public IHTMLStyle style { get; } = new Style();
 
         public bool attachEvent(string @event, object pdisp)
         {
@@ -201,21 +198,15 @@ namespace mshtml
 
         class DOMAttribute : IHTMLDOMAttribute2
         {
-            readonly HTMLGenericElementClass owner;
+            public string name { get; set; }
+            public string value { get; set; }
+        }
 
-            public DOMAttribute(HTMLGenericElementClass owner, string name)
-            {
-                this.owner = owner;
-                this.name = name;
-            }
-
-            public string name { get; }
-
-            public string value
-            {
-                get { return Convert.ToString(owner.getAttribute(name)); }
-                set { owner.setAttribute(name, value); }
-            }
+        class Style : IHTMLStyle
+        {
+            public string position { get; set; }
+            public object left { get; set; }
+            public object top { get; set; }
         }
     }
 
