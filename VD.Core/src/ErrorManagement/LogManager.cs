@@ -23,7 +23,7 @@ namespace VD.Core.ErrorManagement
         {
             var dispatcher = CreatorDispatcher;
             if (dispatcher != null && !dispatcher.CheckAccess())
-                dispatcher.Invoke(new Action(() => base.InsertItem(Count, item)));
+                dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => base.InsertItem(Count, item)));
             else
                 base.InsertItem(index, item);
         }
