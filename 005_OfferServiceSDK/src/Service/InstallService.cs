@@ -60,7 +60,8 @@ namespace OfferServiceSDK.Service
             {
                 if (!FileExists(offerFilePath))
                 {
-                    OfferDownloadError(offerInstallData.OfferId, "Offer installer file not Found.", 0, 0);
+                    error = "Offer installer file not Found.";
+                    OfferDownloadError(offerInstallData.OfferId, error, 0, 0);
                     return error;
                 }
 

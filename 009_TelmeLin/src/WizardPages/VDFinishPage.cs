@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevLib;
 using DevLib.WizardFramework;
 using DevLib.Bundle;
-using DevLib.Service;
+using DevLib.Services;
 using DevLib.Win32;
 
 

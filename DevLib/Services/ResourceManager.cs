@@ -1,0 +1,10 @@
+namespace DevLib.Services
+{
+    public interface IResourceManager
+    {
+    }
+
+    public class ResourceManager : IResourceManager
+    {
+    }
+}
