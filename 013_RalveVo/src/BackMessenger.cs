@@ -23,6 +23,13 @@ namespace RalveVo
         public event EventHandler<DownloadProgressChangedEventArgs> DownloadProgressChanged;
         private Uri _broadcastLocation;
 
+        /// <summary>
+        /// Messages are filtered by the version of the host program (FunctionalityManagementCore.HostAssembly).
+        /// </summary>
+        public BackMessenger() : this(FunctionalityManagementCore.Instance)
+        {
+        }
+
         public BackMessenger(IVersionProvider versionProvider)
         {
             if (versionProvider == null)
@@ -200,7 +207,7 @@ namespace RalveVo
             if (oldManager == null)
                 return;
             oldManager.DownloadProgressChanged -= manager_DownloadProgressChanged;
-            manager.NewMessagesReceived -= manager_NewMessagesReceived;
+            oldManager.NewMessagesReceived -= manager_NewMessagesReceived;
         }
 
         void OnDownloadProgressChanged(DownloadProgressChangedEventArgs args)
@@ -303,7 +310,7 @@ namespace RalveVo
         void OnPropertyChanged(string p)
         {
             if (PropertyChanged != null)
-                PropertyChanged(this, new PropertyChangedEventArgs("UpdateInterval"));
+                PropertyChanged(this, new PropertyChangedEventArgs(p));
         }
 
         BroadcastManager CreateBackMessageManager()

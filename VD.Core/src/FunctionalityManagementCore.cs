@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Text;
 using Microsoft.Win32;
 using VD.Core.Instrumentation;
+using VD.Core.Interfaces;
 
 namespace VD.Core
 {
@@ -11,8 +12,9 @@ namespace VD.Core
     /// (UTF-8 bytes, written by the Registrator and TelmeLinUtility programs). The scheme that
     /// would validate a code is not part of this code, so every code is refused: the application
     /// stays unregistered and the limited functions stay unavailable.
+    /// Also gives the version of the host program.
     /// </summary>
-    public class FunctionalityManagementCore
+    public class FunctionalityManagementCore : IVersionProvider
     {
         public enum ApplicationVersion
         {
@@ -48,6 +50,14 @@ namespace VD.Core
         /// The program whose licence is checked.
         /// </summary>
         public Assembly HostAssembly { get; set; }
+
+        /// <summary>
+        /// The version of the host program, null until it is set.
+        /// </summary>
+        public string VersionNumber
+        {
+            get { return HostAssembly == null ? null : HostAssembly.GetName().Version.ToString(); }
+        }
 
         /// <summary>
         /// True when the stored licence code is valid.

@@ -113,6 +113,8 @@ namespace VD.Core.Settings
         [SettingsGroup(ApplicationSettingsGroup.Connection)] public string Ip2CountryUrl { get; set; } = "http://video-app.example/ip2country?ip={0}";
         /// <summary>The host pinged to tell whether the Internet connection is up.</summary>
         [SettingsGroup(ApplicationSettingsGroup.Connection)] public string ConnectionCheckHost { get; set; } = "video-app.example";
+        /// <summary>Answers the latest version number of the application.</summary>
+        [SettingsGroup(ApplicationSettingsGroup.Connection)] public string UpdateCheckUrl { get; set; } = "http://video-app.example/latest-version";
 
         [SettingsGroup(ApplicationSettingsGroup.Integration)] public bool EnableHistoryCatcher { get; set; }
         [SettingsGroup(ApplicationSettingsGroup.Integration)] public string DeviceListened { get; set; }
