@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Xml.Serialization;
 
@@ -8,10 +9,17 @@ namespace RalveVo
     /// </summary>
     public class Button
     {
+        // Held as a Delegate, so that the class (and the messages) load where WPF is missing.
+        private Delegate onClickHandler;
+
         public string Text { get; set; }
         public string Link { get; set; }
 
         [XmlIgnore]
-        public RoutedEventHandler OnClickHandler { get; set; }
+        public RoutedEventHandler OnClickHandler
+        {
+            get { return (RoutedEventHandler)onClickHandler; }
+            set { onClickHandler = value; }
+        }
     }
 }
