@@ -7,7 +7,8 @@ using DevLib;
 using DevLib.WizardFramework;
 using DevLib.Bundle;
 using DevLib.Services;
-using DevLib.Win32;
+using DevLib.Utilities;
+using OfferServiceSDK.WizardFramework;
 
 
 namespace TelmeLin.WizardPages

@@ -1,0 +1,7 @@
+namespace DevLib.WizardFramework
+{
+    /// <summary>The wizard that shows the pages.</summary>
+    public interface IWizard
+    {
+    }
+}
