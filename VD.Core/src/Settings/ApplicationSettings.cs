@@ -16,7 +16,7 @@ namespace VD.Core.Settings
     /// use (defaults when there is no file yet); Save() writes them back. Every public read/write
     /// property is a setting; those with a SettingsGroup can be exported and imported.
     /// </summary>
-    public class ApplicationSettings
+    public partial class ApplicationSettings
     {
         public enum CloseActions
         {
