@@ -86,13 +86,21 @@ namespace VD.Core
         }
 
         /// <summary>
-        /// Whether a limited function may be used: only with a valid licence.
-        /// The showDialog/owner pair asked for a notice to the user; that dialog is a WPF window
-        /// and stays out of this WPF-free assembly.
+        /// Tells the user that a function needs a licence (function, owner window). The host
+        /// program sets it: the dialog is a window, and this assembly stays free of WPF.
+        /// </summary>
+        public Action<LimitedFunctions, object> LicenseRequiredNotice { get; set; }
+
+        /// <summary>
+        /// Whether a limited function may be used: only with a valid licence. When it is refused
+        /// and showDialog is set, LicenseRequiredNotice tells the user, over owner.
         /// </summary>
         public bool CheckAvailability(LimitedFunctions function, bool showDialog, object owner = null)
         {
-            return function == LimitedFunctions.Undefined || IsRegistered;
+            bool available = function == LimitedFunctions.Undefined || IsRegistered;
+            if (!available && showDialog && LicenseRequiredNotice != null)
+                LicenseRequiredNotice(function, owner);
+            return available;
         }
 
         /// <summary>

@@ -163,7 +163,7 @@ namespace VD.Core.Settings
             get
             {
                 return typeof(ApplicationSettings).GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                    .Where(p => p.CanRead && p.GetSetMethod() != null);
+                    .Where(p => p.CanRead && p.GetSetMethod() != null && !Attribute.IsDefined(p, typeof(NotStoredAttribute)));
             }
         }
 
