@@ -16,10 +16,8 @@ using VD.Core.Video.Impl;
 using VD.Core.Version;
 using VD.Core.VideoCaching;
 using TelmeLin.Proxy.Extension;
-using TelmeLin.Settings;
+using TelmeLin.UI;
 using LorleVia;
-using LorleVia.Components;
-using LorleVia.MVC;
 using ContextMenu = System.Windows.Forms.ContextMenu;
 using ToolTipIcon = System.Windows.Forms.ToolTipIcon;
 
@@ -58,6 +56,7 @@ namespace TelmeLin
 
             appSettings = ApplicationSettings.Instance;
             garbageManager = GarbageFileManager.Instance;
+            FunctionalityManagementCore.Instance.LicenseRequiredNotice = LicenseNotice.Show;
 
             CacheManager = new TelmeLinCache(ApplicationSettings.CacheLocation);
             StartupConversionPath = new List<string>();

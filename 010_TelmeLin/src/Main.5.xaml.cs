@@ -32,6 +32,7 @@ using VD.Core.Video.Impl;
 using VD.Core.VideoConversion;
 using TelmeLin.FileWatcher;
 using TelmeLin.Proxy.Extension;
+using TelmeLin.UI;
 using LorleVia;
 using LorleVia.utils;
 using RalveVo;
@@ -3477,6 +3478,7 @@ namespace TelmeLin
 
         public void ShowBackMessage(Broadcast message)
         {
+            ShowNotificationMessage(message);
         }
 
         internal void ShowNotificationMessage(Broadcast message)
