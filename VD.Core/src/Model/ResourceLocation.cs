@@ -1,0 +1,71 @@
+using System;
+
+namespace VD.Core
+{
+    /// <summary>
+    /// Where a video or one of its streams is found: the address and what the site tells about
+    /// the stream.
+    /// </summary>
+    [Serializable]
+    public class ResourceLocation
+    {
+        public ResourceLocation()
+        {
+        }
+
+        public ResourceLocation(string url)
+        {
+            URL = url;
+        }
+
+        public string URL { get; set; }
+
+        public string ThumbnailUrl { get; set; }
+
+        /// <summary>
+        /// The assembly-qualified name of the handler type that reads this location.
+        /// </summary>
+        public string ProtocolProviderType { get; set; }
+
+        public VideoStreamTypes StreamType { get; set; }
+
+        public int VideoHeight { get; set; }
+
+        public int VideoStreamQuality { get; set; }
+
+        public bool AudioOnly { get; set; }
+
+        public bool VideoOnly { get; set; }
+
+        public override string ToString()
+        {
+            return URL;
+        }
+    }
+
+    /// <summary>
+    /// A stream read by rtmpdump; Parameters are its command-line arguments (without -o).
+    /// </summary>
+    [Serializable]
+    public class RtmpResourceLocation : ResourceLocation
+    {
+        public RtmpResourceLocation()
+        {
+        }
+
+        public RtmpResourceLocation(string parameters)
+        {
+            Parameters = parameters;
+        }
+
+        public string Parameters { get; set; }
+    }
+
+    /// <summary>
+    /// A stream given by an F4M (HTTP dynamic streaming) manifest.
+    /// </summary>
+    [Serializable]
+    public class F4MResourceLocation : ResourceLocation
+    {
+    }
+}

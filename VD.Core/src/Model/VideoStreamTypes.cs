@@ -1,0 +1,22 @@
+namespace VD.Core
+{
+    public enum VideoStreamTypes
+    {
+        MP4,
+        FLV,
+        WebM,
+        Mobile,
+        MP3
+    }
+
+    /// <summary>
+    /// A stream quality level; ResourceLocation.VideoStreamQuality holds its number.
+    /// </summary>
+    public enum VideoQuality
+    {
+        Default = 0,
+        Low = 1,
+        Medium = 2,
+        High = 3
+    }
+}
