@@ -1,38 +1,81 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using VD.Core.Instrumentation;
+using VD.Core.Video;
 
 namespace VD.Core.VideoCaching
 {
     /// <summary>
-    /// What the handlers found for a video page, kept for the session.
+    /// What the handlers found for a video page.
     /// </summary>
     public class VideoCacheItem
     {
         public string Caption { get; set; }
+
+        public InitialResourceInfo Info { get; set; }
     }
 
     /// <summary>
-    /// The session's cache of read video pages, and the folder of unfinished downloads.
+    /// The session's cache of read video pages (by page address and quality), and the folder of
+    /// unfinished downloads.
     /// </summary>
     public class VideoCache
     {
         private static readonly VideoCache instance = new VideoCache();
+        private readonly Dictionary<string, VideoCacheItem> items = new Dictionary<string, VideoCacheItem>();
 
         public static VideoCache Instance
         {
             get { return instance; }
         }
 
+        /// <summary>
+        /// The folder where downloads keep their data until complete.
+        /// </summary>
+        public static string TempFolder
+        {
+            get { return Path.Combine(Path.GetTempPath(), "TelmeLin"); }
+        }
+
         public VideoCacheItem GetCacheItem(string url, VideoQuality quality)
         {
-            throw new NotImplementedException();
+            lock (items)
+            {
+                VideoCacheItem item;
+                return items.TryGetValue(Key(url, quality), out item) ? item : null;
+            }
+        }
+
+        internal void Add(string url, VideoQuality quality, InitialResourceInfo info)
+        {
+            lock (items)
+                items[Key(url, quality)] = new VideoCacheItem { Caption = info.Title, Info = info };
+        }
+
+        private static string Key(string url, VideoQuality quality)
+        {
+            return (int)quality + " " + url;
         }
 
         /// <summary>
-        /// Deletes the files of unfinished downloads.
+        /// Deletes the data of unfinished downloads.
         /// </summary>
         public static void DeleteTempFiles()
         {
-            throw new NotImplementedException();
+            if (!Directory.Exists(TempFolder))
+                return;
+            foreach (string file in Directory.GetFiles(TempFolder))
+            {
+                try
+                {
+                    File.Delete(file);
+                }
+                catch (IOException ex)
+                {
+                    Logger.Instance.TraceException("DeleteTempFiles", ex);
+                }
+            }
         }
     }
 }
