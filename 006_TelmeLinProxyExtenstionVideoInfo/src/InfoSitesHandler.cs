@@ -9,7 +9,7 @@ using VD.Core.Video.Impl;
 using TelmeLin.Proxy.Extension;
 using TelmeLin.Proxy.Utils;
 
-namespace TelmeLin.Proxy.Extenstion.VideoInfoHandling
+namespace TelmeLin.Proxy.Extension.VideoInfoHandling
 {
     public abstract class InfoSitesHandler: VideoInfoHandler
     {

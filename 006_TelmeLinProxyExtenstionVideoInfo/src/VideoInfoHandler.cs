@@ -11,7 +11,7 @@ using NLog;
 using System.Collections.Generic;
 using TelmeLin.Proxy.Utils;
 using VD.Core.Video;
-namespace TelmeLin.Proxy.Extenstion.VideoInfoHandling
+namespace TelmeLin.Proxy.Extension.VideoInfoHandling
 {
     /// <summary>
     /// Base for proxy hooks that read responses, remember video titles and record stream URLs as
@@ -165,7 +165,7 @@ namespace TelmeLin.Proxy.Extenstion.VideoInfoHandling
             // treated as body.
             genLen = (genLen > 0 && genLen < bodyBegin) ? genLen + term.Length : 0;
             string generalHeader = Encoding.ASCII.GetString(buff, 0, genLen);
-            return null;
+            return DecodeReceivedStream(new MemoryStream(buff, genLen, bodyBegin - genLen), HttpMessage.ParseHeaders(generalHeader));
         }
 
         internal Stream DecodeReceivedStream(Stream srcStream, StringDictionary receivedHeaders)

@@ -12,7 +12,7 @@ using TelmeLin.Proxy.Extension;
 using TelmeLin.Proxy.Utils;
 using Proxy;
 
-namespace TelmeLin.Proxy.Extenstion.VideoInfoHandling
+namespace TelmeLin.Proxy.Extension.VideoInfoHandling
 {
     /// <summary>
     /// Handles a video site in two ways: a watch page, whose embedded player settings give the
@@ -23,7 +23,7 @@ namespace TelmeLin.Proxy.Extenstion.VideoInfoHandling
     {
         #region Constants
 
-        private const string INFO_URL_EXP = @"(\S*[mM][yY][sS][pP][aA][cC][eE].[cC][oO][mM][\S]*[gG][eE][tT][_][vV][iI][dD][eE][oO][_][iI][nN][fF][oO])";
+        private const string INFO_URL_EXP = @"(\S*[yY][oO][uU][tT][uU][bB][eE].[cC][oO][mM][\S]*[gG][eE][tT][_][vV][iI][dD][eE][oO][_][iI][nN][fF][oO])";
         /// <summary>
         /// The whole repeated group is optional, so the pattern also matches empty text at many
         /// positions. Callers must check the "param" group rather than count matches.
