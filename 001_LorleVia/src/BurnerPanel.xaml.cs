@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using VD.VDVersion;
-using VD.Core.Components;
 using VD.Core.ErrorManagement;
 using VD.Core.DVDBurning;
 using System.Linq;

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using LorleVia.ViewModel;
-using VD.Core.Helpers;
-using VD.Core.Updater;
-using VD.Core.PluginsArchitecture;
-using VD.Core.Components;
 using WPFMessageBox;
 
 namespace LorleVia

@@ -88,7 +88,7 @@ namespace LorleVia
                     Occured = DateTime.Now,
                     Type = LogItemType.Error
                 });
-                WPFMessageBox.MessageBox.Show(LocExtension.GetString("ApplicationName"), ex.Message, WPFMessageBoxButtons.Ok, WPFMessageBoxImage.Error);
+                WPFMessageBox.MessageBox.Show(LocExtension.GetString("ApplicationName"), ex.Message, WPFMessageBoxButtons.OK, WPFMessageBoxImage.Error);
             }
             catch (Exception ex)
             {
@@ -107,7 +107,7 @@ namespace LorleVia
                     Type = LogItemType.Error,
                     Exception = ex
                 });
-                WPFMessageBox.MessageBox.Show(LocExtension.GetString("ApplicationName"), LocExtension.GetString("SettingsExportError"), WPFMessageBoxButtons.Ok, WPFMessageBoxImage.Error);
+                WPFMessageBox.MessageBox.Show(LocExtension.GetString("ApplicationName"), LocExtension.GetString("SettingsExportError"), WPFMessageBoxButtons.OK, WPFMessageBoxImage.Error);
             }
         }
         #endregion        

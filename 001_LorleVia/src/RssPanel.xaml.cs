@@ -123,7 +123,7 @@ namespace LorleVia
             ProfileGroup aux = new ProfileGroup()
             {
                 Tag = "AutoRefresh",
-                Icon = ProfileGroupIcons.Autorefresh,
+                Icon = ProfileGroupIcons.FeedAutoRefresh,
                 Caption = "FeedAutoRefresh".GetString(),
                 CaptionId = "AutoRefresh",
                 IsSelectable = true
@@ -134,7 +134,7 @@ namespace LorleVia
             aux = new ProfileGroup()
             {
                 Tag = "AutoDownload",
-                Icon = ProfileGroupIcons.Autodownload,
+                Icon = ProfileGroupIcons.FeedAutoDownload,
                 Caption = "FeedAutoDownload".GetString(),
                 CaptionId = "AutoDownload",
                 IsSelectable = true
@@ -144,7 +144,7 @@ namespace LorleVia
             aux = new ProfileGroup()
             {
                 Tag = "Disabled",
-                Icon = ProfileGroupIcons.Disabled,
+                Icon = ProfileGroupIcons.FeedDisabled,
                 Caption = "FeedDisabled".GetString(),
                 CaptionId = "Disabled",
                 IsSelectable = true

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using LorleVia.ViewModel;
 using VD.Core;
 using VD.Core.Settings;
-using VD.Core.Video.Feeds;
 using VD.Core.Video.Search;
 using VD.Core.VideoConversion;
 using LorleVia.Controls;

@@ -1,7 +1,6 @@
 using System.Windows;
 using VD.Core.Common;
 using VD.Core.Instrumentation;
-using VD.Core.Providers.Sites;
 
 namespace LorleVia
 {

@@ -16,6 +16,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.IO;
+using ResourceLocation = VD.Core.ResourceLocation;
 
 namespace LorleVia
 {
@@ -96,6 +97,19 @@ namespace LorleVia
         bool isDailyMotion;
         bool isPlaylist;
         string playlistSiteName = String.Empty;
+        /// <summary>
+        /// A viewer whose VideoUrl is set after it is shown (the stream lookup starts on Loaded).
+        /// </summary>
+        public Viewer() : this(String.Empty)
+        {
+        }
+
+        public string VideoUrl
+        {
+            get { return sourceUrl; }
+            set { sourceUrl = value; }
+        }
+
         public Viewer(string url)
         {
             Logger.Trace("Init Viewer");
@@ -279,7 +293,7 @@ namespace LorleVia
                 string qM = ChooseTwitchMirror();
                 // This reads the thumbnail from the second mirror, so it needs at least two
                 // mirrors; with one it throws out of the completion handler.
-                string twitchLive = "https://videoplayer.example/tabs/search/player/livestream.php?url=" + System.Net.WebUtility.UrlEncode(qM) + "&sitename=" + Base64Encode("twitch") + "&mime= + " + Base64Encode("application/x-mpegURL") + "&thumb=" + System.Net.WebUtility.UrlEncode(_mirrors[1].ThumbnailUrl) + "&host=" + host;
+                string twitchLive = "https://videoplayer.example/tabs/search/player/livestream.php?url=" + System.Net.WebUtility.UrlEncode(qM) + "&sitename=" + Base64Encode("twitch") + "&mime=" + Base64Encode("application/x-mpegURL") + "&thumb=" + System.Net.WebUtility.UrlEncode(_mirrors[1].ThumbnailUrl) + "&host=" + host;
                 try
                 {
                     this.browser.Navigate(twitchLive);
@@ -307,7 +321,7 @@ namespace LorleVia
 
             if (isPeriscopeStream)
             {
-                string pLive = "https://videoplayer.example/tabs/search/player/livestream.php?url=" + System.Net.WebUtility.UrlEncode(this._mirrors[0].URL) + "&sitename=" + Base64Encode("periscope") + "&mime= + " + Base64Encode("application/x-mpegURL") + "&thumb=" + System.Net.WebUtility.UrlEncode(_mirrors[0].ThumbnailUrl) + "&host=" + host;
+                string pLive = "https://videoplayer.example/tabs/search/player/livestream.php?url=" + System.Net.WebUtility.UrlEncode(this._mirrors[0].URL) + "&sitename=" + Base64Encode("periscope") + "&mime=" + Base64Encode("application/x-mpegURL") + "&thumb=" + System.Net.WebUtility.UrlEncode(_mirrors[0].ThumbnailUrl) + "&host=" + host;
                 if (!string.IsNullOrEmpty(_mirrors[0].RawCookies))
                 {
                     pLive = pLive + "&cookies=" + Base64Encode(_mirrors[0].RawCookies);
@@ -325,7 +339,7 @@ namespace LorleVia
 
             if (isShowRoomStream)
             {
-                string showroomLive = "https://videoplayer.example/tabs/search/player/livestream.php?url=" + System.Net.WebUtility.UrlEncode(this._mirrors[0].URL) + "&sitename=" + Base64Encode("showroom") + "&mime= + " + Base64Encode("application/x-mpegURL") + "&thumb=" + System.Net.WebUtility.UrlEncode(_mirrors[0].ThumbnailUrl) + "&host=" + host;
+                string showroomLive = "https://videoplayer.example/tabs/search/player/livestream.php?url=" + System.Net.WebUtility.UrlEncode(this._mirrors[0].URL) + "&sitename=" + Base64Encode("showroom") + "&mime=" + Base64Encode("application/x-mpegURL") + "&thumb=" + System.Net.WebUtility.UrlEncode(_mirrors[0].ThumbnailUrl) + "&host=" + host;
                 try
                 {
                     this.browser.Navigate(showroomLive);
@@ -443,14 +457,11 @@ namespace LorleVia
                 // The format slots are, in order, the URL-encoded stream, the Base64 media type
                 // and the Base64 thumbnail, which is empty when the location has none.
                 redirectUrl = string.Format(url, encodedUrl, encodedMimeType, thumbnailPoster);
-                // For DailyMotion two sitename and host pairs end up in the query, since the else
-                // branch below also appends them.
                 if (isDailyMotion)
                 {
                     redirectUrl = redirectUrl + "&sitename=" + Base64Encode("dailymotion") + "&host=" + host;
                 }
-
-                if (isSoundCloud)
+                else if (isSoundCloud)
                 {
                     redirectUrl = redirectUrl + "&sitename=" + Base64Encode("soundcloud") + "&host=" + host;
                 }

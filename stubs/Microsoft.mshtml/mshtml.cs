@@ -65,6 +65,14 @@ namespace mshtml
     {
     }
 
+    public delegate bool HTMLButtonElementEvents2_onclickEventHandler(IHTMLEventObj pEvtObj);
+
+    /// <summary>The click event of a button element (001's browser panel hooks one).</summary>
+    public interface HTMLButtonElementEvents2_Event
+    {
+        event HTMLButtonElementEvents2_onclickEventHandler onclick;
+    }
+
     public interface IHTMLEventObj2
     {
         IHTMLElement srcElement { get; }
@@ -96,6 +104,12 @@ namespace mshtml
             }
         }
 
+        /// <summary>The first element under body with that id, or null.</summary>
+        public IHTMLElement getElementById(string v)
+        {
+            return ((HTMLGenericElementClass)body).Descendants().FirstOrDefault(e => e.id == v);
+        }
+
         /// <summary>The elements of that tag under body, in document order.</summary>
         public IHTMLElementCollection getElementsByTagName(string v)
         {
@@ -115,8 +129,16 @@ namespace mshtml
         }
     }
 
-    public class HTMLGenericElementClass : IHTMLElement, IHTMLElement2, IHTMLDOMNode
+    public class HTMLGenericElementClass : IHTMLElement, IHTMLElement2, IHTMLDOMNode, HTMLButtonElementEvents2_Event
     {
+        public event HTMLButtonElementEvents2_onclickEventHandler onclick;
+
+        /// <summary>Clicks the element: runs its onclick handlers.</summary>
+        public void click()
+        {
+            onclick?.Invoke(null);
+        }
+
         readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         readonly List<HTMLGenericElementClass> children = new List<HTMLGenericElementClass>();
         readonly List<KeyValuePair<string, object>> handlers = new List<KeyValuePair<string, object>>();

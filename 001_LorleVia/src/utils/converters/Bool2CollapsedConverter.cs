@@ -3,21 +3,8 @@ using System.Windows.Data;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Media.Effects;
-using TelmeLin.Core.jobs.data_objects;
-using TelmeLin.Core.managers.tasks;
-using TelmeLin.Core.tasks;
-using TelmeLin.Core.managers.tasks.data_objects;
-using TelmeLin.Core.jobs.tasks;
-using Evvezo.TelmeLin.Backmsg;
-using LorleVia.prefetures_list;
-using LorleVia.player;
 using System.Globalization;
-using LorleVia.utils.userMail;
-using LorleVia.ui_actions;
 using NLog;
-using TelmeLin.Core.Settings;
-using LorleVia.dialogs.converters_progress;
-using TelmeLin.Core;
 
 namespace LorleVia.utils.converters
 {
