@@ -143,7 +143,7 @@ namespace TelmeLin.UI
             FeedsManager.Instance.FeedDescriptions.Add(new FeedDescription
             {
                 Name = txtFeedName.Text.Trim().Length > 0 ? txtFeedName.Text.Trim() : url,
-                Location = new ResourceLocation(url),
+                Location = new VD.Core.ResourceLocation(url),
                 ConversionProfileIdentity = settings.ConversionProfileIdentify,
                 DownloadSince = DateTime.Now,
                 DefaultLocation = settings.DefaultDirectory
