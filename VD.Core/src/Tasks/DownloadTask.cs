@@ -151,8 +151,9 @@ namespace VD.Core.Tasks
                 if (req != null)
                     req.Abort();
             }
+            // Bounded: the work may be handing an events-list item to the caller's (UI) thread.
             if (running != Thread.CurrentThread)
-                running.Join();
+                running.Join(TimeSpan.FromSeconds(10));
             return true;
         }
 
@@ -312,7 +313,20 @@ namespace VD.Core.Tasks
             Progress = 100;
             logger.Trace(string.Format("Download completed url={0} file={1}", VideoPageUrl, SpecifiedTargetFile));
             CompletedOperationsManager.Instance.Add(SpecifiedTargetFile);
-            Status = TaskManager.Instance.DownloadFinished(this) ? TaskStatus.FinishedDownload : TaskStatus.Completed;
+            if (TaskManager.Instance.DownloadFinished(this))
+            {
+                Status = TaskStatus.FinishedDownload;
+                return;
+            }
+            Status = TaskStatus.Completed;
+            LogManager.Instance.Add(new LogItem
+            {
+                Type = LogItemType.Info,
+                Description = "Downloaded: " + SpecifiedTargetFile,
+                Occured = DateTime.Now,
+                TaskEventType = TaskEventType.DownloadUrlStage,
+                LogItemStatus = LogItemStatus.Completion
+            });
         }
 
         private void Fail(Exception ex)
@@ -326,7 +340,7 @@ namespace VD.Core.Tasks
                 Description = string.Format("{0}: {1}", Caption, ex.Message),
                 Exception = ex,
                 Occured = DateTime.Now,
-                TaskEventType = ResourceLocation == null ? TaskEventType.DownloadUrlStage : TaskEventType.None
+                TaskEventType = TaskEventType.DownloadUrlStage
             });
         }
 

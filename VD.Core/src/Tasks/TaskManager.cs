@@ -172,7 +172,10 @@ namespace VD.Core.Tasks
                     return;
             }
             foreach (var task in Tasks.Where(t => t.IsInShadowPauseMode).ToList())
+            {
+                task.IsInShadowPauseMode = false;
                 task.Start();
+            }
         }
 
         /// <summary>
