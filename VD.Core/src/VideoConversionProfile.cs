@@ -41,6 +41,26 @@ namespace VD.Core
             get { return !string.IsNullOrEmpty(FileFormat); }
         }
 
+        /// <summary>
+        /// The site stream type that is already in the profile's container (mp4, flv, webm, 3gp,
+        /// mp3); null for the others.
+        /// </summary>
+        public VideoStreamTypes? PreferedStreamType
+        {
+            get
+            {
+                switch ((FileFormat ?? string.Empty).ToLowerInvariant())
+                {
+                    case ".mp4": return VideoStreamTypes.MP4;
+                    case ".flv": return VideoStreamTypes.FLV;
+                    case ".webm": return VideoStreamTypes.WebM;
+                    case ".3gp": return VideoStreamTypes.Mobile;
+                    case ".mp3": return VideoStreamTypes.MP3;
+                    default: return null;
+                }
+            }
+        }
+
         public override string ToString()
         {
             return Identity;

@@ -72,6 +72,31 @@ namespace VD.Core.VideoConversion
             return group != null ? FindById(group.Identity) : null;
         }
 
+        /// <summary>
+        /// The mirrors to download for a profile, best first. An audio-only profile takes the
+        /// audio-only mirrors (highest quality first), else the video mirror of the lowest
+        /// quality. Otherwise the video mirrors (with a URL) of at most the profile's height (any
+        /// height when it has none) run from the highest down; with tryOriginal only those of the
+        /// profile's preferred stream type, while any of them fits. When no mirror is low enough,
+        /// the lowest one is taken alone.
+        /// </summary>
+        public static List<ResourceLocation> FindSuitableMirror(List<ResourceLocation> mirrors, VideoConversionProfile profile, bool tryOriginal)
+        {
+            var valid = (mirrors ?? new List<ResourceLocation>()).Where(m => m != null && !string.IsNullOrEmpty(m.URL)).ToList();
+            var audio = valid.Where(m => m.AudioOnly).OrderByDescending(m => m.VideoStreamQuality).ToList();
+            var video = valid.Where(m => !m.AudioOnly).ToList();
+            if (profile.AudioOnly)
+                return audio.Count > 0 ? audio : video.OrderBy(m => m.VideoHeight).ThenBy(m => m.VideoStreamQuality).Take(1).ToList();
+
+            var fitting = video.Where(m => profile.Height <= 0 || m.VideoHeight <= profile.Height)
+                .OrderByDescending(m => m.VideoHeight).ThenByDescending(m => m.VideoStreamQuality).ToList();
+            if (tryOriginal && fitting.Any(m => m.StreamType == profile.PreferedStreamType))
+                return fitting.Where(m => m.StreamType == profile.PreferedStreamType).ToList();
+            if (fitting.Count > 0)
+                return fitting;
+            return video.OrderBy(m => m.VideoHeight).ThenBy(m => m.VideoStreamQuality).Take(1).ToList();
+        }
+
         private static IEnumerable<VideoConversionProfile> ReadProfiles()
         {
             using (var stream = typeof(ConversionProfileManager).Assembly.GetManifestResourceStream("VD.Core.VideoConversion.ConversionProfiles.txt"))

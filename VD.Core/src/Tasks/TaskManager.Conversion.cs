@@ -1,0 +1,42 @@
+using System.IO;
+
+namespace VD.Core.Tasks
+{
+    /// <summary>
+    /// The conversions: of given files (the /file command line, files dropped on the window) and
+    /// of a download whose output profile asks for one.
+    /// </summary>
+    public partial class TaskManager
+    {
+        /// <summary>
+        /// Adds one conversion task per file into the profile's format.
+        /// </summary>
+        public void AddConversionTasks(string[] paths, VideoConversionProfile profile)
+        {
+            foreach (var path in paths)
+                AddTask(new ConversionTask(path, profile));
+        }
+
+        /// <summary>
+        /// Converts the downloaded file when the download's profile has a format; the download
+        /// ends with the conversion (Completed with the converted file as its file, or Failed).
+        /// </summary>
+        partial void OnDownloadFinished(DownloadTask task, ref bool converting)
+        {
+            if (task.OutputProfile == null || !task.OutputProfile.RequiresConversion)
+                return;
+            converting = true;
+            var conversion = new ConversionTask(task.SpecifiedTargetFile, task.OutputProfile) { Download = task };
+            conversion.Ended += (sender, e) =>
+            {
+                if (conversion.Status == TaskStatus.Completed)
+                {
+                    task.SpecifiedTargetFile = conversion.SpecifiedTargetFile;
+                    task.FileName = Path.GetFileName(conversion.SpecifiedTargetFile);
+                }
+                task.Status = conversion.Status == TaskStatus.Completed ? TaskStatus.Completed : TaskStatus.Failed;
+            };
+            conversion.Start();
+        }
+    }
+}
