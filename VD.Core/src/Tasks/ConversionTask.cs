@@ -41,6 +41,8 @@ namespace VD.Core.Tasks
 
         protected internal override void Start()
         {
+            IsInShadowPauseMode = false;
+            Status = TaskStatus.Preparing;
             IsWorking = true;
             new Thread(Run) { IsBackground = true, Name = "Conversion" }.Start();
         }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 
 namespace VD.Core.Tasks
@@ -36,7 +37,17 @@ namespace VD.Core.Tasks
                 }
                 task.Status = conversion.Status == TaskStatus.Completed ? TaskStatus.Completed : TaskStatus.Failed;
             };
-            conversion.Start();
+            // The download takes FinishedDownload once this returns; the conversion starts then, so
+            // that its end comes after it.
+            PropertyChangedEventHandler downloaded = null;
+            downloaded = (sender, e) =>
+            {
+                if (e.PropertyName != "Status" || task.Status != TaskStatus.FinishedDownload)
+                    return;
+                task.PropertyChanged -= downloaded;
+                conversion.Start();
+            };
+            task.PropertyChanged += downloaded;
         }
     }
 }
