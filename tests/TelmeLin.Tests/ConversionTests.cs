@@ -30,7 +30,7 @@ namespace TelmeLin.Tests
             try { Directory.Delete(folder, true); } catch (IOException) { }
         }
 
-        static string Run(string program, string args)
+        internal static string Run(string program, string args)
         {
             var info = new ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (var p = Process.Start(info))
@@ -43,7 +43,7 @@ namespace TelmeLin.Tests
             }
         }
 
-        static string Probe(string file, string entries)
+        internal static string Probe(string file, string entries)
         {
             return Run("ffprobe", "-v error -show_entries " + entries + " -of default=nw=1:nk=1 \"" + file + "\"");
         }
@@ -139,6 +139,46 @@ namespace TelmeLin.Tests
             // Nothing as small as 128x96: the lowest mirror alone.
             Assert.Equal(new[] { flv }, ConversionProfileManager.FindSuitableMirror(mirrors, manager.FindById("VideoOption3GP128x96"), true));
             Assert.Equal(new[] { sound }, ConversionProfileManager.FindSuitableMirror(mirrors, manager.FindById("AudioOptionMP3128"), true));
+        }
+    }
+
+    /// <summary>
+    /// A download whose profile has a format is converted once its file is complete.
+    /// </summary>
+    [Collection("Downloads")]
+    public class DownloadConversionTests : IClassFixture<VDCoreSettingsFolder>, IDisposable
+    {
+        readonly SiteServer server = new SiteServer();
+        readonly string folder = Path.Combine(Path.GetTempPath(), "telmelin-dlconv-" + Guid.NewGuid().ToString("N"));
+
+        public DownloadConversionTests(VDCoreSettingsFolder home)
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void DownloadWithAnAudioProfileEndsCompletedWithTheConvertedFile()
+        {
+            var clip = Path.Combine(folder, "source.mp4");
+            ConversionTests.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=1:size=320x240:rate=10 -f lavfi -i sine=duration=1 -shortest \"" + clip + "\"");
+            var media = File.ReadAllBytes(clip);
+            server.Routes["/media/song.mp4"] = s => media;
+
+            var task = TaskManager.Instance.AddDownloadTask(server.Url("/media/song.mp4"), null, folder,
+                ConversionProfileManager.Instance.FindById("AudioOptionMP3128"), null, false);
+            for (int i = 0; i < 600 && (task.IsWorking || task.Status == TaskStatus.Preparing || task.Status == TaskStatus.FinishedDownload); i++)
+                Thread.Sleep(100);
+
+            Assert.Equal(TaskStatus.Completed, task.Status);
+            Assert.Equal(Path.Combine(folder, "song.mp3"), task.SpecifiedTargetFile);
+            Assert.Equal("mp3", ConversionTests.Probe(task.SpecifiedTargetFile, "format=format_name"));
+            Assert.Contains(LogManager.Instance.ToList(), i => i.LogItemStatus == LogItemStatus.CompletionAfterConversion && i.Description.Contains("song.mp3"));
         }
     }
 }
