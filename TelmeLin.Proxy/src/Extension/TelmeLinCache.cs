@@ -109,7 +109,8 @@ namespace TelmeLin.Proxy.Extension
         private IList<ICacheExtender> LoadExtenders()
         {
             var result = new List<ICacheExtender>();
-            string folder = Path.GetDirectoryName(typeof(TelmeLinCache).Assembly.Location);
+            // CodeBase, not Location: a test runner may run a shadow copy of this assembly.
+            string folder = Path.GetDirectoryName(new Uri(typeof(TelmeLinCache).Assembly.CodeBase).LocalPath);
             foreach (string file in Directory.GetFiles(folder, EXTENSION_FILES))
             {
                 try
