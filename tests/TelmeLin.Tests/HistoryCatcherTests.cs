@@ -153,6 +153,18 @@ namespace TelmeLin.Tests
             AssertWatchedItem(cache);
         }
 
+        /// <summary>The player's separate info request: its answer is recorded under the watch page its video_id names.</summary>
+        [Fact]
+        public void InfoAnswerIsRecordedUnderTheWatchPageOfItsVideoId()
+        {
+            var cache = new TelmeLinCache(folder);
+            byte[] info = Encoding.ASCII.GetBytes("status=ok&fmt_url_map=" + HttpUtility.UrlEncode("34|" + Mirrors[0] + ",18|" + Mirrors[1]) +
+                "&title=" + HttpUtility.UrlEncode(Title) + "&video_id=lo0pBack1");
+            Browse(cache, new[] { "http://www.youtube.com/get_video_info?video_id=lo0pBack1&el=embedded" },
+                i => Response("Content-Length: " + info.Length + "\r\n", info));
+            AssertWatchedItem(cache);
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(folder, true); } catch (IOException) { }
