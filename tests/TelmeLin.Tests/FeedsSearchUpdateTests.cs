@@ -1,13 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using VD.Core;
 using VD.Core.AutoUpdate;
+using VD.Core.Common;
+using VD.Core.Feeds;
 using VD.Core.Integration;
 using VD.Core.Settings;
+using VD.Core.Tasks;
+using VD.Core.Video.Search;
 using Xunit;
 
 namespace TelmeLin.Tests
@@ -65,6 +71,89 @@ namespace TelmeLin.Tests
 
     public class FeedsSearchUpdateTests : IClassFixture<VDCoreSettingsFolder>
     {
+        static readonly DateTime Day = new DateTime(2026, 3, 1, 12, 0, 0, DateTimeKind.Local);
+
+        /// <summary>An RSS 2.0 document of (title, link, published) items.</summary>
+        static string Rss(params Tuple<string, string, DateTime>[] items)
+        {
+            return "<rss version=\"2.0\"><channel><title>t</title><link>http://site.example/</link><description>d</description>" +
+                string.Concat(items.Select(i => "<item><title>" + i.Item1 + "</title><link>" + i.Item2 + "</link><pubDate>" +
+                    i.Item3.ToUniversalTime().ToString("ddd, dd MMM yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + " GMT</pubDate></item>")) +
+                "</channel></rss>";
+        }
+
+        [Fact]
+        public void FeedsListTheirItemsAndAutoDownloadQueuesOnlyItemsNewerThanDownloadSince()
+        {
+            using (var site = new LoopbackSite(r => r.Url.AbsolutePath.EndsWith(".mp4") ? "video" : null))
+            using (var feeds = new LoopbackSite(r => Rss(
+                Tuple.Create("First", site.Url + "v/1.mp4", Day),
+                Tuple.Create("Third", site.Url + "v/3.mp4", Day.AddDays(2)),
+                Tuple.Create("Second", site.Url + "v/2.mp4", Day.AddDays(1)))))
+            {
+                var folder = Path.Combine(Path.GetTempPath(), "telmelin-feeds-" + Guid.NewGuid().ToString("N"));
+                var listed = new FeedDescription { Name = "listed", Location = new ResourceLocation(feeds.Url + "listed"), DownloadSince = Day.AddDays(-1) };
+                var auto = new FeedDescription
+                {
+                    Name = "auto", Location = new ResourceLocation(feeds.Url + "auto"), AutoDownload = true,
+                    DownloadSince = Day.AddHours(1), DefaultLocation = folder
+                };
+                var manager = FeedsManager.Instance;
+                manager.FeedDescriptions.Add(listed);
+                manager.FeedDescriptions.Add(auto);
+                var queued = new List<IList<MovieInfo>>();
+                EventHandler<EventArgs<IList<MovieInfo>>> handler = (s, e) => queued.Add(e.Value);
+                manager.NewDownloadTasks += handler;
+                try
+                {
+                    manager.CheckFeeds();
+                    Assert.Equal(new[] { "Third", "Second", "First" }, listed.Items.Select(i => i.VideoName));
+                    Assert.Equal(site.Url + "v/2.mp4", listed.Items[1].LinkUrl);
+
+                    Assert.Equal(new[] { "Second", "Third" }, queued.Single().Select(i => i.VideoName));
+                    var tasks = TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(site.Url)).ToList();
+                    Assert.Equal(new[] { site.Url + "v/2.mp4", site.Url + "v/3.mp4" }, tasks.Select(t => t.VideoPageUrl));
+                    Assert.Equal(Day.AddDays(2), auto.DownloadSince);
+
+                    // Read again: nothing is newer now, nothing more is queued.
+                    manager.CheckFeeds();
+                    Assert.Single(queued);
+                }
+                finally
+                {
+                    manager.NewDownloadTasks -= handler;
+                    manager.FeedDescriptions.Remove(listed);
+                    manager.FeedDescriptions.Remove(auto);
+                    foreach (var task in TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(site.Url)).ToList())
+                        task.Cancel();
+                    try { Directory.Delete(folder, true); } catch (IOException) { }
+                }
+            }
+        }
+
+        [Fact]
+        public void ASearchAnswersWhatTheSitesServeForTheKeywords()
+        {
+            using (var site = new LoopbackSite(r =>
+            {
+                var q = r.QueryString["q"];
+                return Rss(Tuple.Create(q + " on " + r.Url.AbsolutePath.Substring(1), "http://site.example/" + r.QueryString["type"] + "/" + Uri.EscapeDataString(q), Day));
+            }))
+            {
+                ApplicationSettings.Instance.SearchFeedUrl = site.Url + "{0}?type={1}&q={2}";
+                var videos = VideoSearch.Search(new SearchParams { Keywords = "funny cats", Type = SearchType.VIDEO, Sites = new[] { "alpha", "beta" } });
+                Assert.Equal(new[] { "funny cats on alpha", "funny cats on beta" }, videos.Select(v => v.VideoName));
+                Assert.Equal("http://site.example/video/funny%20cats", videos[0].LinkUrl);
+                Assert.False(videos[0] is FeedItemInfo);
+
+                var users = VideoSearch.Search(new SearchParams { Keywords = "cats", Type = SearchType.USER, Sites = new[] { "alpha" } });
+                var user = Assert.IsType<FeedItemInfo>(users.Single());
+                Assert.True(user.IsGroup && user.IsUser);
+                Assert.Equal(SubscriptionType.Channel, user.FeedType);
+                Assert.Equal("http://site.example/user/cats", user.LinkUrl);
+            }
+        }
+
         [Fact]
         public void UpdateCheckAndInstallerDownload()
         {
