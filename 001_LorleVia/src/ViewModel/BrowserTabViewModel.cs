@@ -7,7 +7,7 @@ using VD.Core;
 using VD.Core.Common;
 using VD.Core.Instrumentation;
 using VD.Core.VideoConversion;
-using TelmeLin.Proxy;
+using TelmeLin.Proxy.Extension;
 
 namespace LorleVia.ViewModel
 {

@@ -1,0 +1,11 @@
+namespace VD.Core.Settings
+{
+    /// <summary>
+    /// The settings of 001's panels and dialogs.
+    /// </summary>
+    public partial class ApplicationSettings
+    {
+        /// <summary>Takes the bug reports of the Report a problem window (an HTML form post).</summary>
+        [SettingsGroup(ApplicationSettingsGroup.Connection)] public string BugReportUrl { get; set; } = "http://video-app.example/report-bug";
+    }
+}
