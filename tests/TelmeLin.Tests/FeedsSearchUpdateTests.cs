@@ -9,6 +9,7 @@ using System.Threading;
 using VD.Core;
 using VD.Core.AutoUpdate;
 using VD.Core.Common;
+using VD.Core.DVDBurning;
 using VD.Core.Feeds;
 using VD.Core.Integration;
 using VD.Core.Settings;
@@ -189,6 +190,31 @@ namespace TelmeLin.Tests
             download.Start();
             Assert.True(done.WaitOne(TimeSpan.FromSeconds(20)), "the download did not end");
             return result.IsSuccessfull;
+        }
+
+        [Fact]
+        public void ABurningTaskWritesTheListToTheRecordersDisc()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "telmelin-burn-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.mpg"), "first");
+            File.WriteAllText(Path.Combine(folder, "b.mpg"), "second");
+            var title = Path.GetFileName(folder);
+            var task = new BurningTask(new[]
+            {
+                new BurnItem { FileName = Path.Combine(folder, "b.mpg"), OrderIndex = 2 },
+                new BurnItem { FileName = Path.Combine(folder, "a.mpg"), OrderIndex = 1 }
+            }, title, BurningTask.Devices.First());
+            TaskManager.Instance.AddTask(task);
+            for (int i = 0; i < 200 && task.Status == VD.Core.Tasks.TaskStatus.Preparing; i++)
+                Thread.Sleep(100);
+
+            Assert.Equal(VD.Core.Tasks.TaskStatus.Completed, task.Status);
+            var disc = Path.Combine(Path.GetTempPath(), "TelmeLin-discs", title);
+            Assert.Equal("first", File.ReadAllText(Path.Combine(disc, "a.mpg")));
+            Assert.Equal("second", File.ReadAllText(Path.Combine(disc, "b.mpg")));
+            Directory.Delete(disc, true);
+            Directory.Delete(folder, true);
         }
 
         [Fact]
