@@ -390,19 +390,7 @@ namespace LorleVia
 
             try
             {
-                if (cmbRefresh.SelectedItem.ToString() == "Auto-Refresh")
-                {
-                    vm.SelectedGroup.Feed.AutoUpdate = true;
-                    vm.SelectedGroup.Feed.AutoDownload = false;
-                }
-                else if (cmbRefresh.SelectedItem.ToString() == "Auto-Download")
-                {
-                    vm.SelectedGroup.Feed.AutoDownload = true;
-                }
-                else
-                {
-                    vm.SelectedGroup.Feed.Disabled = true;
-                }
+                vm.SetSelectedFeedRefreshOption((string)((ProfileGroup)cmbRefresh.SelectedItem).Tag);
 
                 vm.ExecuteSaveFeedsCommand(null);
             } catch {}
