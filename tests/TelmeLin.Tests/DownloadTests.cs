@@ -171,6 +171,32 @@ namespace TelmeLin.Tests
         }
 
         [Fact]
+        public void WatchPageWithoutStreamsEndsFailedValidation()
+        {
+            server.Routes["/watch?v=gone1"] = s => Encoding.UTF8.GetBytes("<html><meta name=\"title\" content=\"Removed\"></html>");
+
+            var task = Add("http://www.youtube.com/watch?v=gone1");
+            WaitForEnd(task);
+
+            Assert.Equal(TaskStatus.FailedValidation, task.Status);
+            Assert.Null(task.SpecifiedTargetFile);
+        }
+
+        [Fact]
+        public void PlaylistPageGivesItsWatchPagesInOrder()
+        {
+            string page = "<a href=\"/watch?v=b2&amp;list=PL1\"></a><a href=\"http://www.youtube.com/watch?v=a1\"></a><a href=\"/watch?v=b2\"></a>";
+            server.Routes["/playlist?list=PL1"] = s => Encoding.UTF8.GetBytes(page.Replace("\"/watch", "\"http://www.youtube.com/watch"));
+            string url = "http://www.youtube.com/playlist?list=PL1";
+
+            var handler = url.GetPlaylistDownloader();
+            var items = ((IPlaylistDownloader)Activator.CreateInstance(handler.Type)).GetPlaylistItems(url);
+
+            Assert.Equal(new[] { "http://www.youtube.com/watch?v=b2", "http://www.youtube.com/watch?v=a1" }, items);
+            Assert.Null("http://www.youtube.com/watch?v=b2".GetPlaylistDownloader());
+        }
+
+        [Fact]
         public void AddressOfNoSupportedSiteIsRefused()
         {
             string url = "http://www.example.com/videos/page.html";

@@ -18,7 +18,8 @@ namespace VD.Core.Video.Impl
 
         /// <summary>
         /// Reads the page of location. refresh reads it again instead of taking the video cache's
-        /// answer; the other flags are not read by the handlers here.
+        /// answer; the other flags are not read by the handlers here. Null when the page gives no
+        /// video; a server error throws VideoServerException.
         /// </summary>
         public InitialResourceInfo GetInitialResourceInfo(ResourceLocation location, bool refresh,
             bool flag2 = false, bool flag3 = false, bool flag4 = false)
@@ -29,12 +30,13 @@ namespace VD.Core.Video.Impl
             if (!refresh && cached != null)
                 return cached.Info;
             InitialResourceInfo info = ReadResourceInfo(location);
-            VideoCache.Instance.Add(location.URL, quality, info);
+            if (info != null)
+                VideoCache.Instance.Add(location.URL, quality, info);
             return info;
         }
 
         /// <summary>
-        /// Reads the page of location into its title and streams.
+        /// Reads the page of location into its title and streams; null when the page gives no video.
         /// </summary>
         protected abstract InitialResourceInfo ReadResourceInfo(ResourceLocation location);
 

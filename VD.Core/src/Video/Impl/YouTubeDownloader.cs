@@ -60,7 +60,7 @@ namespace VD.Core.Video.Impl
             string page = ReadPage(location.URL);
             Match map = FmtUrlMapRegex.Match(page);
             if (!map.Success || string.IsNullOrEmpty(map.Groups["value"].Value))
-                throw new VideoServerException("The page gives no video streams: " + location.URL);
+                return null;
             string jsPlayer = TextUtil.JustAfter(page, "swfConfig = {\"url\": \"", "\"");
             var info = new InitialResourceInfo
             {
