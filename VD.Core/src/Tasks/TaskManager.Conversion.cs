@@ -4,7 +4,7 @@ using System.IO;
 namespace VD.Core.Tasks
 {
     /// <summary>
-    /// The conversions: of given files (the /file command line, files dropped on the window) and
+    /// The conversions: of given files (the /file command line) and
     /// of a download whose output profile asks for one.
     /// </summary>
     public partial class TaskManager
