@@ -458,7 +458,7 @@ namespace TelmeLin
                 var menu = new MenuItem()
                 {
                     Header = language.Name,
-                    Tag = language.Code,
+                    Tag = new System.Globalization.CultureInfo(language.Code),
                     IsCheckable = true                    
                 };
                 menu.Click += new RoutedEventHandler(mnuSystemLanguage_Click);
@@ -713,6 +713,16 @@ namespace TelmeLin
                 {
                     logger.TraceException("PerformOptionalChecks:BroadcastManager start failed", ex);
                 }
+            }
+
+            try
+            {
+                InitLocationMenu();
+                InitSystemLanguagesMenu();
+            }
+            catch (Exception ex)
+            {
+                logger.TraceException("PerformOptionalChecks:InitLocationMenu failed", ex);
             }
             
             TaskManager.Instance.ActiveStateChanged += new EventHandler(Instance_ActiveStateChanged);
