@@ -8,18 +8,19 @@ namespace LorleVia
 {
     /// <summary>
     /// What the main window calls on the browser tab; the work is the view model's, which the
-    /// panel makes on first use.
+    /// panel makes when its controls are made.
     /// </summary>
     public partial class BrowserPanel : IActionTextTab
     {
         private BrowserTabViewModel ViewModel
         {
-            get
-            {
-                if (!(this.DataContext is BrowserTabViewModel))
-                    this.DataContext = new BrowserTabViewModel(this, null);
-                return (BrowserTabViewModel)this.DataContext;
-            }
+            get { return (BrowserTabViewModel)this.DataContext; }
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            this.DataContext = new BrowserTabViewModel(this, null);
         }
 
         public event EventHandler ActivityChange

@@ -10,7 +10,7 @@ namespace LorleVia
 {
     /// <summary>
     /// What the main window calls on the Feeds tab; the work is the view model's, which the panel
-    /// makes on first use. The panel checks the feeds every hour.
+    /// makes when its controls are made. The panel checks the feeds every hour.
     /// </summary>
     public partial class RssPanel
     {
@@ -18,21 +18,20 @@ namespace LorleVia
 
         private RssPanelViewModel ViewModel
         {
-            get
-            {
-                if (!(this.DataContext is RssPanelViewModel))
-                {
-                    var vm = new RssPanelViewModel { ConversionProfile = VD.Core.VideoConversion.ConversionProfileManager.Instance.FromProfileGroup(SelectedOutputProfile) };
-                    vm.SelectedFeedRefreshOptionSet += (s, e) => SetSelectedFeedMode(vm.SelectedFeedRefreshOption);
-                    vm.BrowseStarted += (s, e) => ControlScroll();
-                    vm.OnGoBack += (s, e) => ControlScroll();
-                    this.DataContext = vm;
-                    checkTimer = new DispatcherTimer { Interval = TimeSpan.FromHours(1) };
-                    checkTimer.Tick += (s, e) => vm.CheckFeeds();
-                    checkTimer.Start();
-                }
-                return (RssPanelViewModel)this.DataContext;
-            }
+            get { return (RssPanelViewModel)this.DataContext; }
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            var vm = new RssPanelViewModel();
+            vm.SelectedFeedRefreshOptionSet += (s, args) => SetSelectedFeedMode(vm.SelectedFeedRefreshOption);
+            vm.BrowseStarted += (s, args) => ControlScroll();
+            vm.OnGoBack += (s, args) => ControlScroll();
+            this.DataContext = vm;
+            checkTimer = new DispatcherTimer { Interval = TimeSpan.FromHours(1) };
+            checkTimer.Tick += (s, args) => vm.CheckFeeds();
+            checkTimer.Start();
         }
 
         public event EventHandler<UrlEventArgs> Play

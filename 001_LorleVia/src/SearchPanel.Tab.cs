@@ -9,23 +9,22 @@ namespace LorleVia
 {
     /// <summary>
     /// What the main window calls on the Search tab; the work is the view model's, which the
-    /// panel makes on first use.
+    /// panel makes when its controls are made.
     /// </summary>
     public partial class SearchPanel : IActionTextTab
     {
         private SearchPanelViewModel ViewModel
         {
-            get
-            {
-                if (!(this.DataContext is SearchPanelViewModel))
-                {
-                    var vm = new SearchPanelViewModel { ConversionProfile = VD.Core.VideoConversion.ConversionProfileManager.Instance.FromProfileGroup(SelectedOutputProfile) };
-                    vm.PropertyChanged += ViewModel_PropertyChanged;
-                    vm.SearchStarted += (s, e) => ResetScroll();
-                    this.DataContext = vm;
-                }
-                return (SearchPanelViewModel)this.DataContext;
-            }
+            get { return (SearchPanelViewModel)this.DataContext; }
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            var vm = new SearchPanelViewModel();
+            vm.PropertyChanged += ViewModel_PropertyChanged;
+            vm.SearchStarted += (s, args) => ResetScroll();
+            this.DataContext = vm;
         }
 
         public event EventHandler<UrlEventArgs> Play

@@ -29,7 +29,6 @@ namespace LorleVia.ViewModel
         {
             _panel = panel;
             _cache = cache;
-            ConversionProfile = ConversionProfileManager.Instance.FromProfileGroup(panel.SelectedOutputProfile);
 
             panel.btnBrowserBack.Click += (s, e) => { if (panel.browserHost.CanGoBack) panel.browserHost.GoBack(); };
             panel.btnBrowserForward.Click += (s, e) => { if (panel.browserHost.CanGoForward) panel.browserHost.GoForward(); };
@@ -47,7 +46,7 @@ namespace LorleVia.ViewModel
         public event EventHandler<DownloadEventArgs> Download;
         public event EventHandler<EventArgs<string>> OpenSettings;
 
-        /// <summary>The profile that downloads of this tab are converted with.</summary>
+        /// <summary>The profile that downloads of this tab are converted with (null: the main window's).</summary>
         public VideoConversionProfile ConversionProfile { get; set; }
 
         /// <summary>A page is loading.</summary>
