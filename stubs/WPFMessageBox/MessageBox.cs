@@ -70,6 +70,15 @@ namespace WPFMessageBox
                 default: return WPFMessageBoxResult.None;
             }
         }
+
+        /// <summary>
+        /// The form 010's events list calls: message, then its details, under caption.
+        /// </summary>
+        public static WPFMessageBoxResult Show(string caption, string message, string details,
+            WPFMessageBoxButtons buttons, WPFMessageBoxImage image)
+        {
+            return Show(caption, message, buttons, image, details);
+        }
     }
 
     /// <summary>
