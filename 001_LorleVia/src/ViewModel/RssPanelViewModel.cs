@@ -9,6 +9,7 @@ using VD.Core;
 using VD.Core.Common;
 using VD.Core.Feeds;
 using VD.Core.Instrumentation;
+using System.Threading.Tasks;
 using Tasks = System.Threading.Tasks;
 
 namespace LorleVia.ViewModel
@@ -190,7 +191,7 @@ namespace LorleVia.ViewModel
                     ShowItems();
                 }
                 IsActive = false;
-            }));
+            })).Unwrap();
         }
 
         /// <summary>Back from a feed to the list of feeds.</summary>
@@ -316,12 +317,28 @@ namespace LorleVia.ViewModel
                 handler(this, args);
         }
 
-        private void OnContext(Action action)
+        /// <summary>Runs action on the thread that made the view model (the UI thread).</summary>
+        private Tasks.Task OnContext(Action action)
         {
-            if (_context != null)
-                _context.Post(state => action(), null);
-            else
+            if (_context == null)
+            {
                 action();
+                return Tasks.Task.FromResult(true);
+            }
+            var done = new Tasks.TaskCompletionSource<bool>();
+            _context.Post(state =>
+            {
+                try
+                {
+                    action();
+                    done.SetResult(true);
+                }
+                catch (Exception ex)
+                {
+                    done.SetException(ex);
+                }
+            }, null);
+            return done.Task;
         }
     }
 }

@@ -10,6 +10,7 @@ using VD.Core.Common;
 using VD.Core.Feeds;
 using VD.Core.Instrumentation;
 using VD.Core.Video.Search;
+using System.Threading.Tasks;
 using Tasks = System.Threading.Tasks;
 
 namespace LorleVia.ViewModel
@@ -148,7 +149,7 @@ namespace LorleVia.ViewModel
                     foreach (var item in t.Result)
                         Items.Add(item);
                 IsActive = false;
-            }));
+            })).Unwrap();
         }
 
         /// <summary>Chooses the main action, then runs it on the selected results.</summary>
@@ -226,12 +227,28 @@ namespace LorleVia.ViewModel
             }
         }
 
-        private void OnContext(Action action)
+        /// <summary>Runs action on the thread that made the view model (the UI thread).</summary>
+        private Tasks.Task OnContext(Action action)
         {
-            if (_context != null)
-                _context.Post(state => action(), null);
-            else
+            if (_context == null)
+            {
                 action();
+                return Tasks.Task.FromResult(true);
+            }
+            var done = new Tasks.TaskCompletionSource<bool>();
+            _context.Post(state =>
+            {
+                try
+                {
+                    action();
+                    done.SetResult(true);
+                }
+                catch (Exception ex)
+                {
+                    done.SetException(ex);
+                }
+            }, null);
+            return done.Task;
         }
     }
 }

@@ -37,6 +37,9 @@ namespace VD.Core
 
         public bool VideoOnly { get; set; }
 
+        /// <summary>The cookies the stream asks, as a Cookie header holds them (001's viewer hands them on).</summary>
+        public string RawCookies { get; set; }
+
         public override string ToString()
         {
             return URL;
