@@ -15,6 +15,7 @@ namespace LorleVia
     public partial class RssPanel
     {
         private DispatcherTimer checkTimer;
+        private bool scrollHooked;
 
         private RssPanelViewModel ViewModel
         {
@@ -32,6 +33,14 @@ namespace LorleVia
             checkTimer = new DispatcherTimer { Interval = TimeSpan.FromHours(1) };
             checkTimer.Tick += (s, args) => vm.CheckFeeds();
             checkTimer.Start();
+            // The lists' scroll viewers exist once their templates are applied.
+            Loaded += (s, args) =>
+            {
+                if (scrollHooked)
+                    return;
+                scrollHooked = true;
+                SetEndScrollAction();
+            };
         }
 
         public event EventHandler<UrlEventArgs> Play
