@@ -116,8 +116,9 @@ namespace VD.Core.Tasks
         internal void Pause()
         {
             logger.Trace(string.Format("Pause url={0}", VideoPageUrl));
+            bool waiting = IsInShadowPauseMode;
             IsInShadowPauseMode = false;
-            if (!Stop(true))
+            if (!Stop(true) && waiting)
                 Status = TaskStatus.Suspending;
         }
 
