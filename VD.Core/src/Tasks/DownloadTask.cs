@@ -8,6 +8,7 @@ using VD.Core.Instrumentation;
 using VD.Core.Video;
 using VD.Core.Video.Impl;
 using VD.Core.VideoCaching;
+using VD.Core.VideoConversion;
 
 namespace VD.Core.Tasks
 {
@@ -230,8 +231,7 @@ namespace VD.Core.Tasks
         }
 
         /// <summary>
-        /// The stream for the output profile: a sound stream for a sound profile, else the stream
-        /// with sound whose picture height is nearest the profile's (the highest for none).
+        /// The stream for the output profile, as ConversionProfileManager.FindSuitableMirror picks it.
         /// </summary>
         private ResourceLocation ChooseMirror(InitialResourceInfo info)
         {
@@ -239,15 +239,8 @@ namespace VD.Core.Tasks
                 ? info.Mirrors : (info.MappedUrl != null ? new[] { info.MappedUrl }.ToList() : null);
             if (mirrors == null)
                 return null;
-            var profile = OutputProfile;
-            if (profile != null && profile.AudioOnly && mirrors.Any(m => m.AudioOnly))
-                return mirrors.First(m => m.AudioOnly);
-            var withSound = mirrors.Where(m => !m.VideoOnly && !m.AudioOnly).ToList();
-            if (withSound.Count == 0)
-                withSound = mirrors;
-            if (profile == null || profile.Height <= 0)
-                return withSound.OrderByDescending(m => m.VideoHeight).First();
-            return withSound.OrderBy(m => Math.Abs(m.VideoHeight - profile.Height)).First();
+            var profile = OutputProfile ?? ConversionProfileManager.Instance.FindById(ConversionProfileManager.DEFAULT_PROFILE_ID);
+            return ConversionProfileManager.FindSuitableMirror(mirrors, profile, true).FirstOrDefault();
         }
 
         private void Download()
