@@ -133,6 +133,30 @@ namespace TelmeLin.Tests
         }
 
         [Fact]
+        public void AnAddedFeedIsThereAtTheNextStart()
+        {
+            var feed = new FeedDescription
+            {
+                Name = "kept " + Guid.NewGuid().ToString("N"), Location = new ResourceLocation("http://site.example/feed"),
+                FeedType = SubscriptionType.Channel, AutoDownload = true, DownloadSince = Day, ConversionProfileIdentity = "p1"
+            };
+            FeedsManager.Instance.FeedDescriptions.Add(feed);
+            try
+            {
+                var read = FeedsManager.Load().FeedDescriptions.Single(f => f.Name == feed.Name);
+                Assert.Equal("http://site.example/feed", read.Location.URL);
+                Assert.Equal(SubscriptionType.Channel, read.FeedType);
+                Assert.True(read.AutoDownload && read.AutoUpdate);
+                Assert.Equal(Day, read.DownloadSince);
+                Assert.Equal("p1", read.ConversionProfileIdentity);
+            }
+            finally
+            {
+                FeedsManager.Instance.FeedDescriptions.Remove(feed);
+            }
+        }
+
+        [Fact]
         public void ASearchAnswersWhatTheSitesServeForTheKeywords()
         {
             using (var site = new LoopbackSite(r =>

@@ -14,8 +14,9 @@ using VD.Core.VideoConversion;
 namespace VD.Core.Feeds
 {
     /// <summary>
-    /// The subscribed feeds, kept in feeds.xml in the settings folder. CheckFeeds reads them and
-    /// queues the new items of the auto-download feeds.
+    /// The subscribed feeds, kept in feeds.xml in the settings folder (saved as feeds are added
+    /// or removed, and by Save). CheckFeeds reads them and queues the new items of the
+    /// auto-download feeds.
     /// </summary>
     public class FeedsManager
     {
@@ -49,21 +50,31 @@ namespace VD.Core.Feeds
         /// <summary>Raised with the items that CheckFeeds queued for download.</summary>
         public event EventHandler<EventArgs<IList<MovieInfo>>> NewDownloadTasks;
 
-        private static FeedsManager Load()
+        internal static FeedsManager Load()
         {
             var manager = new FeedsManager();
-            if (!File.Exists(FeedsLocation))
-                return manager;
             try
             {
-                using (var stream = File.OpenRead(FeedsLocation))
-                    foreach (var feed in (List<FeedDescription>)new XmlSerializer(typeof(List<FeedDescription>)).Deserialize(stream))
-                        manager.FeedDescriptions.Add(feed);
+                if (File.Exists(FeedsLocation))
+                    using (var stream = File.OpenRead(FeedsLocation))
+                        foreach (var feed in (List<FeedDescription>)new XmlSerializer(typeof(List<FeedDescription>)).Deserialize(stream))
+                            manager.FeedDescriptions.Add(feed);
             }
             catch (Exception ex)
             {
                 Logger.Instance.DebugException("Unable to read feeds", ex);
             }
+            manager.FeedDescriptions.CollectionChanged += (s, e) =>
+            {
+                try
+                {
+                    manager.Save();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Instance.DebugException("Unable to save feeds", ex);
+                }
+            };
             return manager;
         }
 
