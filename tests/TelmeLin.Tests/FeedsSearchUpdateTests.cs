@@ -126,7 +126,7 @@ namespace TelmeLin.Tests
                     manager.FeedDescriptions.Remove(listed);
                     manager.FeedDescriptions.Remove(auto);
                     foreach (var task in TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(site.Url)).ToList())
-                        task.Cancel();
+                        TaskManager.Instance.DeleteTask(task);
                     try { Directory.Delete(folder, true); } catch (IOException) { }
                 }
             }
@@ -237,6 +237,7 @@ namespace TelmeLin.Tests
             var disc = Path.Combine(Path.GetTempPath(), "TelmeLin-discs", title);
             Assert.Equal("first", File.ReadAllText(Path.Combine(disc, "a.mpg")));
             Assert.Equal("second", File.ReadAllText(Path.Combine(disc, "b.mpg")));
+            TaskManager.Instance.DeleteTask(task);
             Directory.Delete(disc, true);
             Directory.Delete(folder, true);
         }
