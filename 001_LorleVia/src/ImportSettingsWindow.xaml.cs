@@ -132,7 +132,7 @@ namespace LorleVia
                                                 Occured = DateTime.Now,
                                                 Type = LogItemType.Error
                                             });
-                WPFMessageBox.MessageBox.Show(ex.Message, WPFLocalization.LocExtension.GetString("ApplicationName"),
+                WPFMessageBox.MessageBox.Show(WPFLocalization.LocExtension.GetString("ApplicationName"), ex.Message,
                           WPFMessageBox.WPFMessageBoxButtons.OK, WPFMessageBox.WPFMessageBoxImage.Error, "");
             }
             catch (Exception ex)
@@ -153,7 +153,7 @@ namespace LorleVia
                                                 Type = LogItemType.Error,
                                                 Exception = ex
                                             });
-                WPFMessageBox.MessageBox.Show(WPFLocalization.LocExtension.GetString("SettingsImportError"), WPFLocalization.LocExtension.GetString("ApplicationName"),
+                WPFMessageBox.MessageBox.Show(WPFLocalization.LocExtension.GetString("ApplicationName"), WPFLocalization.LocExtension.GetString("SettingsImportError"),
                                                  WPFMessageBox.WPFMessageBoxButtons.OK, WPFMessageBox.WPFMessageBoxImage.Error, "");
             }
         }

@@ -107,9 +107,8 @@ namespace LorleVia
 
             spPages.Children.Clear();
 
-            // Resets to the first page when the list shrinks below the current page. Page equal to
-            // PageCount is not caught by this check.
-            if (Page > PageCount)
+            // Resets to the first page when the list shrinks below the current page.
+            if (Page >= PageCount)
             {
                 Page = 0;
             }

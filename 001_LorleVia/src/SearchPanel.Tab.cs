@@ -33,8 +33,11 @@ namespace LorleVia
             remove { ViewModel.Play -= value; }
         }
 
-        /// <summary>Asks the browser tab to open a page (no result of a search asks it yet).</summary>
-        public event EventHandler<UrlEventArgs> Browse;
+        public event EventHandler<UrlEventArgs> Browse
+        {
+            add { ViewModel.Browse += value; }
+            remove { ViewModel.Browse -= value; }
+        }
 
         public event EventHandler<DownloadEventArgs> Download
         {

@@ -6,7 +6,7 @@ namespace LorleVia.Models
 {
     /// <summary>
     /// Tells when the user reloads the page of an embedded browser (F5 or Ctrl+R), which raises
-    /// no LoadCompleted of its own.
+    /// no LoadCompleted of its own (only once a page is open).
     /// </summary>
     public class BrowserEventsHook
     {
@@ -19,7 +19,7 @@ namespace LorleVia.Models
 
         private void Browser_PreviewKeyUp(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.F5 || (e.Key == Key.R && Keyboard.Modifiers == ModifierKeys.Control))
+            if (((WebBrowser)sender).Source != null && (e.Key == Key.F5 || (e.Key == Key.R && Keyboard.Modifiers == ModifierKeys.Control)))
             {
                 EventHandler handler = Refreshed;
                 if (handler != null)

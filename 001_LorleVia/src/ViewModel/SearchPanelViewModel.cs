@@ -41,6 +41,7 @@ namespace LorleVia.ViewModel
         }
 
         public event EventHandler<UrlEventArgs> Play;
+        public event EventHandler<UrlEventArgs> Browse;
         public event EventHandler<DownloadEventArgs> Download;
         public event EventHandler ActivityChange;
         public event EventHandler<AddFeedsEventArgs> AddFeeds;
@@ -191,11 +192,13 @@ namespace LorleVia.ViewModel
             RaiseDownload((MovieInfo)parameter);
         }
 
+        /// <summary>Plays the selected video; a playlist or user opens its page in the browser tab.</summary>
         private void ExecutePlayCommand(object parameter)
         {
-            EventHandler<UrlEventArgs> handler = Play;
-            if (handler != null && SelectedItems.Count > 0)
-                handler(this, new UrlEventArgs(SelectedItems[0].LinkUrl));
+            MovieInfo item = SelectedItems.FirstOrDefault();
+            EventHandler<UrlEventArgs> handler = item != null && item.IsGroup ? Browse : Play;
+            if (handler != null && item != null)
+                handler(this, new UrlEventArgs(item.LinkUrl));
         }
 
         /// <summary>Asks to follow the selected playlists or users as feeds.</summary>
