@@ -165,14 +165,6 @@ namespace TelmeLin.UI
 
         private void OnFeedsChanged()
         {
-            try
-            {
-                FeedsManager.Instance.Save();
-            }
-            catch (Exception ex)
-            {
-                logger.DebugException("Unable to save feeds", ex);
-            }
             lstFeeds.ItemsSource = FeedsManager.Instance.FeedDescriptions.ToList();
             if (FeedsChanged != null)
                 FeedsChanged(this, EventArgs.Empty);
