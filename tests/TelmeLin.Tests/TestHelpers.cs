@@ -5,6 +5,9 @@ using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
+// The tests share the process's settings, proxy and loopback device: they run one class at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TelmeLin.Tests
 {
     /// <summary>
