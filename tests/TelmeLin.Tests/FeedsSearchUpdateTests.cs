@@ -126,9 +126,33 @@ namespace TelmeLin.Tests
                     manager.FeedDescriptions.Remove(listed);
                     manager.FeedDescriptions.Remove(auto);
                     foreach (var task in TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(site.Url)).ToList())
-                        task.Cancel();
+                        TaskManager.Instance.DeleteTask(task);
                     try { Directory.Delete(folder, true); } catch (IOException) { }
                 }
+            }
+        }
+
+        [Fact]
+        public void AnAddedFeedIsThereAtTheNextStart()
+        {
+            var feed = new FeedDescription
+            {
+                Name = "kept " + Guid.NewGuid().ToString("N"), Location = new ResourceLocation("http://site.example/feed"),
+                FeedType = SubscriptionType.Channel, AutoDownload = true, DownloadSince = Day, ConversionProfileIdentity = "p1"
+            };
+            FeedsManager.Instance.FeedDescriptions.Add(feed);
+            try
+            {
+                var read = FeedsManager.Load().FeedDescriptions.Single(f => f.Name == feed.Name);
+                Assert.Equal("http://site.example/feed", read.Location.URL);
+                Assert.Equal(SubscriptionType.Channel, read.FeedType);
+                Assert.True(read.AutoDownload && read.AutoUpdate);
+                Assert.Equal(Day, read.DownloadSince);
+                Assert.Equal("p1", read.ConversionProfileIdentity);
+            }
+            finally
+            {
+                FeedsManager.Instance.FeedDescriptions.Remove(feed);
             }
         }
 
@@ -213,6 +237,7 @@ namespace TelmeLin.Tests
             var disc = Path.Combine(Path.GetTempPath(), "TelmeLin-discs", title);
             Assert.Equal("first", File.ReadAllText(Path.Combine(disc, "a.mpg")));
             Assert.Equal("second", File.ReadAllText(Path.Combine(disc, "b.mpg")));
+            TaskManager.Instance.DeleteTask(task);
             Directory.Delete(disc, true);
             Directory.Delete(folder, true);
         }
