@@ -9,17 +9,13 @@ using VD.Core;
 using VD.Core.ErrorManagement;
 using VD.Core.FileGarbage;
 using VD.Core.Integration;
-using VD.Core.Protocols;
 using VD.Core.Settings;
 using VD.Core.Tasks;
 using VD.Core.Video.Impl;
-using VD.Core.Version;
 using VD.Core.VideoCaching;
 using TelmeLin.Proxy.Extension;
-using TelmeLin.Settings;
+using TelmeLin.UI;
 using LorleVia;
-using LorleVia.Components;
-using LorleVia.MVC;
 using ContextMenu = System.Windows.Forms.ContextMenu;
 using ToolTipIcon = System.Windows.Forms.ToolTipIcon;
 
@@ -58,6 +54,7 @@ namespace TelmeLin
 
             appSettings = ApplicationSettings.Instance;
             garbageManager = GarbageFileManager.Instance;
+            FunctionalityManagementCore.Instance.LicenseRequiredNotice = LicenseNotice.Show;
 
             CacheManager = new TelmeLinCache(ApplicationSettings.CacheLocation);
             StartupConversionPath = new List<string>();

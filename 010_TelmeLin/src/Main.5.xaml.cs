@@ -32,6 +32,7 @@ using VD.Core.Video.Impl;
 using VD.Core.VideoConversion;
 using TelmeLin.FileWatcher;
 using TelmeLin.Proxy.Extension;
+using TelmeLin.UI;
 using LorleVia;
 using LorleVia.utils;
 using RalveVo;
@@ -457,7 +458,7 @@ namespace TelmeLin
                 var menu = new MenuItem()
                 {
                     Header = language.Name,
-                    Tag = language.Code,
+                    Tag = new System.Globalization.CultureInfo(language.Code),
                     IsCheckable = true                    
                 };
                 menu.Click += new RoutedEventHandler(mnuSystemLanguage_Click);
@@ -712,6 +713,16 @@ namespace TelmeLin
                 {
                     logger.TraceException("PerformOptionalChecks:BroadcastManager start failed", ex);
                 }
+            }
+
+            try
+            {
+                InitLocationMenu();
+                InitSystemLanguagesMenu();
+            }
+            catch (Exception ex)
+            {
+                logger.TraceException("PerformOptionalChecks:InitLocationMenu failed", ex);
             }
             
             TaskManager.Instance.ActiveStateChanged += new EventHandler(Instance_ActiveStateChanged);
@@ -3477,6 +3488,7 @@ namespace TelmeLin
 
         public void ShowBackMessage(Broadcast message)
         {
+            ShowNotificationMessage(message);
         }
 
         internal void ShowNotificationMessage(Broadcast message)
