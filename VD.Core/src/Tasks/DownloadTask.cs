@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using VD.Core.ErrorManagement;
+using VD.Core.FileGarbage;
 using VD.Core.Instrumentation;
 using VD.Core.Video;
 using VD.Core.Video.Impl;
@@ -247,8 +248,8 @@ namespace VD.Core.Tasks
         {
             if (tempFile == null)
             {
-                Directory.CreateDirectory(VideoCache.TempFolder);
-                tempFile = Path.Combine(VideoCache.TempFolder, Guid.NewGuid().ToString("N") + ".part");
+                Directory.CreateDirectory(GarbageFileManager.Location);
+                tempFile = Path.Combine(GarbageFileManager.Location, Guid.NewGuid().ToString("N") + ".part");
             }
             long have = File.Exists(tempFile) ? new FileInfo(tempFile).Length : 0;
             var req = (HttpWebRequest)WebRequest.Create(ResourceLocation.URL);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using VD.Core.FileGarbage;
 using VD.Core.Instrumentation;
 using VD.Core.Video;
 
@@ -30,14 +31,6 @@ namespace VD.Core.VideoCaching
             get { return instance; }
         }
 
-        /// <summary>
-        /// The folder where downloads keep their data until complete.
-        /// </summary>
-        public static string TempFolder
-        {
-            get { return Path.Combine(Path.GetTempPath(), "TelmeLin"); }
-        }
-
         public VideoCacheItem GetCacheItem(string url, VideoQuality quality)
         {
             lock (items)
@@ -63,9 +56,9 @@ namespace VD.Core.VideoCaching
         /// </summary>
         public static void DeleteTempFiles()
         {
-            if (!Directory.Exists(TempFolder))
+            if (!Directory.Exists(GarbageFileManager.Location))
                 return;
-            foreach (string file in Directory.GetFiles(TempFolder))
+            foreach (string file in Directory.GetFiles(GarbageFileManager.Location))
             {
                 try
                 {
