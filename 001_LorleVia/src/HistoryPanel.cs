@@ -33,7 +33,7 @@ namespace LorleVia
             buttons.Children.Add(MakeButton("Download", (s, e) => DownloadSelected()));
             buttons.Children.Add(MakeButton("Open page", (s, e) => { var item = Selected; if (item != null && NavigateProc != null) NavigateProc(item.RefererURL); }));
             buttons.Children.Add(MakeButton("Add to DVD", (s, e) => AddSelectedToDVD()));
-            buttons.Children.Add(MakeButton("Settings", (s, e) => { var handler = OpenSettings; if (handler != null) handler(this, new EventArgs<string>("tabHistory")); }));
+            buttons.Children.Add(MakeButton("Settings", (s, e) => { var handler = OpenSettings; if (handler != null) handler(this, new EventArgs<string>("tabIntegration")); }));
             DockPanel.SetDock(buttons, Dock.Top);
             var panel = new DockPanel();
             panel.Children.Add(buttons);
@@ -49,8 +49,12 @@ namespace LorleVia
 
         public event EventHandler<EventArgs<string>> OpenSettings;
 
+        /// <summary>
+        /// The history catcher adds its items from its capture thread.
+        /// </summary>
         public void SetItems(ObservableCollection<CacheItem> items)
         {
+            System.Windows.Data.BindingOperations.EnableCollectionSynchronization(items, items);
             list.ItemsSource = items;
         }
 

@@ -24,8 +24,12 @@ namespace LorleVia
             Content = list;
         }
 
+        /// <summary>
+        /// Downloads add their files from their own threads, under a lock on the collection.
+        /// </summary>
         public void SetItems(ObservableCollection<string> completedOperations)
         {
+            System.Windows.Data.BindingOperations.EnableCollectionSynchronization(completedOperations, completedOperations);
             list.ItemsSource = completedOperations;
         }
     }
