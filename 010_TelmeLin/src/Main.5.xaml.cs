@@ -1581,7 +1581,7 @@ namespace TelmeLin
                             
                             if (!String.IsNullOrEmpty(value))
                             {
-                                SetConversionProfile(value);
+                                SetConversionProfile(ConversionProfileManager.Instance.Find(value).Identity);
                             }
                         }
                     }
