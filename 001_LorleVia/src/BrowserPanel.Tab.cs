@@ -35,6 +35,12 @@ namespace LorleVia
             remove { ViewModel.Download -= value; }
         }
 
+        public event EventHandler<VD.Core.Common.EventArgs<string>> OpenSettings
+        {
+            add { ViewModel.OpenSettings += value; }
+            remove { ViewModel.OpenSettings -= value; }
+        }
+
         /// <summary>A page is loading.</summary>
         public bool IsActive
         {

@@ -543,6 +543,7 @@ namespace TelmeLin
             panelDownload.AddToDVD += new EventHandler<VD.Core.Common.FileEventArgs>(panel_AddToDVD);
 
             panelBrowser.Download += new EventHandler<DownloadEventArgs>(panel_Download);
+            panelBrowser.OpenSettings += new EventHandler<VD.Core.Common.EventArgs<string>>(panel_OpenSettings);
 
             panelHistory.DownloadProc = new HistoryPanel.DownloadFunction(Download);
             panelHistory.NavigateProc = new HistoryPanel.NavigateFunction(Download);            
