@@ -46,6 +46,14 @@ namespace VD.Core.ErrorManagement
         public LogItemStatus LogItemStatus { get; set; }
 
         /// <summary>
+        /// The key the events list sorts its Type column by: the order of LogItemType.
+        /// </summary>
+        public int PriorityIndex
+        {
+            get { return (int)Type; }
+        }
+
+        /// <summary>
         /// The line copied to the clipboard from the events list.
         /// </summary>
         public override string ToString()
