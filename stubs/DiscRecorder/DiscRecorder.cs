@@ -1,14 +1,12 @@
+// Stand-in for a DVD burner device and the system's disc-recording service, which are not
+// rebuilt. There is one recorder; its "disc" is a folder (DiscFolder/title) into which Burn
+// writes the files in order, reporting the progress by bytes written.
 using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace DiscRecorder
 {
-    /// <summary>
-    /// Stand-in for a DVD burner device and the system's disc-recording service, which are not
-    /// rebuilt. There is one recorder; its "disc" is a folder (DiscFolder/title) into which
-    /// Burn writes the files in order, reporting the progress by bytes written.
-    /// </summary>
     public class Recorder
     {
         private static readonly IList<Recorder> recorders = new[] { new Recorder("DVD recorder (stand-in)") };

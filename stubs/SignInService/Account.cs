@@ -1,19 +1,10 @@
+// Stand-in for the sign-in services of Facebook and Twitter (their OAuth accounts and post calls),
+// which are not rebuilt. No sign-in window exists, so an account never signs in, and the service
+// refuses its posts as it refuses those of an account that has not signed in.
 namespace SignInService
 {
-    /// <summary>
-    /// Stand-in for the sign-in services of Facebook and Twitter (their OAuth accounts and post
-    /// calls), which are not rebuilt. No sign-in window exists, so an account never signs in, and
-    /// the service refuses its posts as it refuses those of an account that has not signed in.
-    /// </summary>
     public class Account
     {
-        public Account(string service)
-        {
-            Service = service;
-        }
-
-        public string Service { get; private set; }
-
         public bool IsSignedIn
         {
             get { return false; }

@@ -13,7 +13,7 @@ namespace VD.Core.Integration
         public static void PublishMessage(string url, string caption, string text)
         {
             Logger.Instance.Trace("FacebookIntegrationOption.PublishMessage " + url);
-            if (!new Account("Facebook").Post(caption + "\n" + text, url))
+            if (!new Account().Post(caption + "\n" + text, url))
                 throw new TelmeLinException("The video could not be shared on Facebook: sign in first.");
         }
     }

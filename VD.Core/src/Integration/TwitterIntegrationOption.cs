@@ -13,7 +13,7 @@ namespace VD.Core.Integration
         public bool PostMessage(string message, bool authenticate)
         {
             Logger.Instance.Trace("TwitterIntegrationOption.PostMessage");
-            return new Account("Twitter").Post(message, null);
+            return new Account().Post(message, null);
         }
     }
 }
