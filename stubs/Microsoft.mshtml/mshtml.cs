@@ -133,12 +133,6 @@ namespace mshtml
     {
         public event HTMLButtonElementEvents2_onclickEventHandler onclick;
 
-        /// <summary>Clicks the element: runs its onclick handlers.</summary>
-        public void click()
-        {
-            onclick?.Invoke(null);
-        }
-
         readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         readonly List<HTMLGenericElementClass> children = new List<HTMLGenericElementClass>();
         readonly List<KeyValuePair<string, object>> handlers = new List<KeyValuePair<string, object>>();

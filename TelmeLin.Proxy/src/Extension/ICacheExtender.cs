@@ -17,7 +17,5 @@ namespace TelmeLin.Proxy.Extension
         /// header and its body as sent (not decoded).
         /// </summary>
         void HanledReceivedResult(string resultURL, StringDictionary headers, Stream resStream);
-
-        string GetVideoName(string videoStreamURL);
     }
 }

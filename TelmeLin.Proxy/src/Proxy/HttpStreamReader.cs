@@ -32,12 +32,6 @@ namespace Proxy
             this.completed = completed;
         }
 
-        /// <summary>True once bytes came that are no HTTP message.</summary>
-        public bool IsNotHttp
-        {
-            get { return state == State.NotHttp; }
-        }
-
         public void Write(byte[] data)
         {
             if (state == State.NotHttp)

@@ -47,21 +47,11 @@ namespace VD.Core
     }
 
     /// <summary>
-    /// A stream read by rtmpdump; Parameters are its command-line arguments (without -o).
+    /// A stream read by rtmpdump.
     /// </summary>
     [Serializable]
     public class RtmpResourceLocation : ResourceLocation
     {
-        public RtmpResourceLocation()
-        {
-        }
-
-        public RtmpResourceLocation(string parameters)
-        {
-            Parameters = parameters;
-        }
-
-        public string Parameters { get; set; }
     }
 
     /// <summary>

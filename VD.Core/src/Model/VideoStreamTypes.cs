@@ -14,9 +14,5 @@ namespace VD.Core
     /// </summary>
     public enum VideoQuality
     {
-        Default = 0,
-        Low = 1,
-        Medium = 2,
-        High = 3
     }
 }

@@ -33,14 +33,13 @@ namespace VD.Core.Tasks
         private volatile bool cancelRequested;
 
         internal DownloadTask(string url, string title, string folder, VideoConversionProfile profile,
-            DownloadStartNotification notification, bool isAutomaticTask)
+            DownloadStartNotification notification)
         {
             VideoPageUrl = url;
             this.title = title;
             this.folder = folder;
             this.notification = notification;
             OutputProfile = profile;
-            IsAutomaticTask = isAutomaticTask;
             Caption = !string.IsNullOrEmpty(title) ? title : url;
             Status = TaskStatus.Preparing;
         }
@@ -77,8 +76,6 @@ namespace VD.Core.Tasks
         public bool IsLive { get; internal set; }
 
         public bool IsLiveRecording { get; internal set; }
-
-        internal bool IsAutomaticTask { get; private set; }
 
         public override bool CanDownload
         {

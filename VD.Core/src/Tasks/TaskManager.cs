@@ -113,7 +113,7 @@ namespace VD.Core.Tasks
                 throw new TelmeLinException("The address is of no supported site: " + url);
             var task = new DownloadTask(url, title,
                 string.IsNullOrEmpty(folder) ? ApplicationSettings.Instance.DefaultDirectory : folder,
-                profile, notification, isAutomaticTask);
+                profile, notification);
             AddTask(task);
             return task;
         }
