@@ -47,18 +47,7 @@ namespace VD.Core
         /// </summary>
         public VideoStreamTypes? PreferedStreamType
         {
-            get
-            {
-                switch ((FileFormat ?? string.Empty).ToLowerInvariant())
-                {
-                    case ".mp4": return VideoStreamTypes.MP4;
-                    case ".flv": return VideoStreamTypes.FLV;
-                    case ".webm": return VideoStreamTypes.WebM;
-                    case ".3gp": return VideoStreamTypes.Mobile;
-                    case ".mp3": return VideoStreamTypes.MP3;
-                    default: return null;
-                }
-            }
+            get { return Video.VideoDownloadExtension.GetStreamType(FileFormat); }
         }
 
         public override string ToString()

@@ -99,5 +99,18 @@ namespace VD.Core.Video
                 default: return ".mp4";
             }
         }
+
+        /// <summary>
+        /// The stream type whose file extension (GetExtension) is extension; null for the others.
+        /// </summary>
+        internal static VideoStreamTypes? GetStreamType(string extension)
+        {
+            foreach (VideoStreamTypes type in Enum.GetValues(typeof(VideoStreamTypes)))
+            {
+                if (string.Equals(GetExtension(type), extension, StringComparison.OrdinalIgnoreCase))
+                    return type;
+            }
+            return null;
+        }
     }
 }

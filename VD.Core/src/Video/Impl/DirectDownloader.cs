@@ -14,7 +14,7 @@ namespace VD.Core.Video.Impl
             var stream = new ResourceLocation(location.URL)
             {
                 ProtocolProviderType = GetType().AssemblyQualifiedName,
-                StreamType = StreamTypeOf(Path.GetExtension(path))
+                StreamType = VideoDownloadExtension.GetStreamType(Path.GetExtension(path)) ?? VideoStreamTypes.MP4
             };
             stream.AudioOnly = stream.StreamType == VideoStreamTypes.MP3 || path.EndsWith(".m4a", StringComparison.OrdinalIgnoreCase);
             var info = new InitialResourceInfo
@@ -24,18 +24,6 @@ namespace VD.Core.Video.Impl
             };
             info.Mirrors.Add(stream);
             return info;
-        }
-
-        private static VideoStreamTypes StreamTypeOf(string extension)
-        {
-            switch (extension.ToLowerInvariant())
-            {
-                case ".flv": return VideoStreamTypes.FLV;
-                case ".webm": return VideoStreamTypes.WebM;
-                case ".3gp": return VideoStreamTypes.Mobile;
-                case ".mp3": return VideoStreamTypes.MP3;
-                default: return VideoStreamTypes.MP4;
-            }
         }
     }
 }
