@@ -107,7 +107,7 @@ namespace TelmeLin.Proxy.Extension
             {
                 // A connection is followed from its first request on; others are not HTTP or began
                 // before the listener.
-                if (data.Length == 0 || !StartsRequest(data))
+                if (data.Length == 0 || !HttpStreamReader.StartsRequest(data, 0, data.Length))
                     return;
                 connection = new Connection(this);
                 connections.Add(source + " " + destination, connection);
@@ -123,14 +123,6 @@ namespace TelmeLin.Proxy.Extension
                 if (tcp.Reset || (connection.Request.Ended && connection.Response.Ended))
                     connections.Remove(fromClient ? source + " " + destination : destination + " " + source);
             }
-        }
-
-        private static bool StartsRequest(byte[] data)
-        {
-            int i = 0;
-            while (i < data.Length && i < 16 && data[i] >= 'A' && data[i] <= 'Z')
-                i++;
-            return i > 0 && i < data.Length && data[i] == ' ';
         }
 
         /// <summary>The request line's URL: absolute as sent to a proxy, else made with the Host header.</summary>

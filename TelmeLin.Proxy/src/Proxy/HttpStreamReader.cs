@@ -177,10 +177,16 @@ namespace Proxy
         {
             if (isResponse)
                 return Encoding.ASCII.GetString(buffer, pos, 5) == "HTTP/";
+            return StartsRequest(buffer, pos, count);
+        }
+
+        /// <summary>Whether the bytes from pos on (up to count) begin with a method: capitals and a space.</summary>
+        internal static bool StartsRequest(byte[] data, int pos, int count)
+        {
             int i = pos;
-            while (i < count && i - pos < 16 && buffer[i] >= 'A' && buffer[i] <= 'Z')
+            while (i < count && i - pos < 16 && data[i] >= 'A' && data[i] <= 'Z')
                 i++;
-            return i > pos && (i == count || buffer[i] == ' ');
+            return i > pos && (i == count || data[i] == ' ');
         }
 
         private int IndexOf(string marker, int from)
