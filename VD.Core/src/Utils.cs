@@ -100,5 +100,16 @@ namespace VD.Core
             var invalid = Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray();
             return new string(name.Where(c => !invalid.Contains(c)).ToArray()).Trim();
         }
+
+        /// <summary>
+        /// The path, or, while that file exists, the path with " (n)" added to its name.
+        /// </summary>
+        internal static string UniqueFile(string path)
+        {
+            string dir = Path.GetDirectoryName(path), name = Path.GetFileNameWithoutExtension(path), ext = Path.GetExtension(path);
+            for (int i = 1; File.Exists(path); i++)
+                path = Path.Combine(dir, string.Format("{0} ({1}){2}", name, i, ext));
+            return path;
+        }
     }
 }

@@ -221,7 +221,7 @@ namespace VD.Core.Tasks
                 Caption = info.Title;
             DurationFormatted = info.Duration;
             FileName = MakeFileName(Caption, mirror);
-            SpecifiedTargetFile = UniqueFile(Path.Combine(folder, FileName));
+            SpecifiedTargetFile = Utils.UniqueFile(Path.Combine(folder, FileName));
             FileName = Path.GetFileName(SpecifiedTargetFile);
             OnPropertyChanged("FileName");
             if (notification != null)
@@ -358,19 +358,10 @@ namespace VD.Core.Tasks
             string name = caption;
             if (string.IsNullOrEmpty(name) || Uri.IsWellFormedUriString(name, UriKind.Absolute))
                 name = Path.GetFileNameWithoutExtension(new Uri(mirror.URL).AbsolutePath);
+            name = Utils.FormatFileName(name);
             if (string.IsNullOrEmpty(name))
                 name = "video";
-            foreach (char c in Path.GetInvalidFileNameChars())
-                name = name.Replace(c, '_');
             return name.EndsWith(ext, StringComparison.OrdinalIgnoreCase) ? name : name + ext;
-        }
-
-        private static string UniqueFile(string path)
-        {
-            string dir = Path.GetDirectoryName(path), name = Path.GetFileNameWithoutExtension(path), ext = Path.GetExtension(path);
-            for (int i = 1; File.Exists(path); i++)
-                path = Path.Combine(dir, string.Format("{0} ({1}){2}", name, i, ext));
-            return path;
         }
     }
 }

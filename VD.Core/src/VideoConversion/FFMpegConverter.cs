@@ -46,11 +46,7 @@ namespace VD.Core.VideoConversion
         /// </summary>
         public static string GetTargetFile(string sourceFile, VideoConversionProfile profile)
         {
-            string target = Path.ChangeExtension(sourceFile, profile.FileFormat);
-            string stem = Path.Combine(Path.GetDirectoryName(target), Path.GetFileNameWithoutExtension(target));
-            for (int i = 1; File.Exists(target); i++)
-                target = string.Format("{0} ({1}){2}", stem, i, profile.FileFormat);
-            return target;
+            return Utils.UniqueFile(Path.ChangeExtension(sourceFile, profile.FileFormat));
         }
 
         public static string GetParameters(string sourceFile, string targetFile, VideoConversionProfile profile)
