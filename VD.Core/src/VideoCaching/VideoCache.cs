@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using VD.Core.FileGarbage;
-using VD.Core.Instrumentation;
 using VD.Core.Video;
 
 namespace VD.Core.VideoCaching
@@ -52,23 +50,11 @@ namespace VD.Core.VideoCaching
         }
 
         /// <summary>
-        /// Deletes the data of unfinished downloads.
+        /// Deletes the data of unfinished downloads (GarbageFileManager's folder holds it).
         /// </summary>
         public static void DeleteTempFiles()
         {
-            if (!Directory.Exists(GarbageFileManager.Location))
-                return;
-            foreach (string file in Directory.GetFiles(GarbageFileManager.Location))
-            {
-                try
-                {
-                    File.Delete(file);
-                }
-                catch (IOException ex)
-                {
-                    Logger.Instance.TraceException("DeleteTempFiles", ex);
-                }
-            }
+            GarbageFileManager.Instance.Dispose();
         }
     }
 }
