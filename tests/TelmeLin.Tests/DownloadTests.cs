@@ -17,8 +17,8 @@ using Xunit;
 namespace TelmeLin.Tests
 {
     /// <summary>
-    /// A loopback HTTP server (port 0) that is also the framework's proxy for the tests of this
-    /// collection: it answers absolute (proxied) and plain request lines alike, by path and query,
+    /// A loopback HTTP server (port 0) that is also the framework's proxy while a test holds it
+    /// (the sites of the downloads, feeds, search and update tests): it answers absolute (proxied) and plain request lines alike, by path and query,
     /// and honours "Range: bytes=N-". A route may hold its answer after half the body until Gate is set.
     /// </summary>
     public class SiteServer : IDisposable

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using VD.Core;
@@ -20,83 +18,39 @@ using Xunit;
 namespace TelmeLin.Tests
 {
     /// <summary>
-    /// A site on loopback (a free port): answers each request with what the handler gives for it,
-    /// 404 for null.
+    /// Feeds, search, update and sharing, with the sites served by a SiteServer on loopback.
     /// </summary>
-    public class LoopbackSite : IDisposable
-    {
-        readonly HttpListener listener = new HttpListener();
-        readonly Func<HttpListenerRequest, string> handler;
-
-        public LoopbackSite(Func<HttpListenerRequest, string> handler)
-        {
-            this.handler = handler;
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            listener.Prefixes.Add(Url);
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public string Url { get; private set; }
-
-        void Serve()
-        {
-            try
-            {
-                while (true)
-                {
-                    var context = listener.GetContext();
-                    var text = handler(context.Request);
-                    if (text == null)
-                        context.Response.StatusCode = 404;
-                    var body = Encoding.UTF8.GetBytes(text ?? string.Empty);
-                    context.Response.ContentLength64 = body.Length;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-            catch (Exception)
-            {
-                // the listener was closed
-            }
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-    }
-
     public class FeedsSearchUpdateTests : IClassFixture<VDCoreSettingsFolder>
     {
         static readonly DateTime Day = new DateTime(2026, 3, 1, 12, 0, 0, DateTimeKind.Local);
 
         /// <summary>An RSS 2.0 document of (title, link, published) items.</summary>
-        static string Rss(params Tuple<string, string, DateTime>[] items)
+        internal static byte[] Rss(params Tuple<string, string, DateTime>[] items)
         {
-            return "<rss version=\"2.0\"><channel><title>t</title><link>http://site.example/</link><description>d</description>" +
+            return Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel><title>t</title><link>http://site.example/</link><description>d</description>" +
                 string.Concat(items.Select(i => "<item><title>" + i.Item1 + "</title><link>" + i.Item2 + "</link><pubDate>" +
                     i.Item3.ToUniversalTime().ToString("ddd, dd MMM yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + " GMT</pubDate></item>")) +
-                "</channel></rss>";
+                "</channel></rss>");
         }
 
         [Fact]
         public void FeedsListTheirItemsAndAutoDownloadQueuesOnlyItemsNewerThanDownloadSince()
         {
-            using (var site = new LoopbackSite(r => r.Url.AbsolutePath.EndsWith(".mp4") ? "video" : null))
-            using (var feeds = new LoopbackSite(r => Rss(
-                Tuple.Create("First", site.Url + "v/1.mp4", Day),
-                Tuple.Create("Third", site.Url + "v/3.mp4", Day.AddDays(2)),
-                Tuple.Create("Second", site.Url + "v/2.mp4", Day.AddDays(1)))))
+            using (var server = new SiteServer())
             {
+                string videos = server.Url("/v/");
+                foreach (var n in new[] { "1", "2", "3" })
+                    server.Routes["/v/" + n + ".mp4"] = s => Encoding.ASCII.GetBytes("video");
+                var rss = Rss(
+                    Tuple.Create("First", videos + "1.mp4", Day),
+                    Tuple.Create("Third", videos + "3.mp4", Day.AddDays(2)),
+                    Tuple.Create("Second", videos + "2.mp4", Day.AddDays(1)));
+                server.Routes["/listed"] = server.Routes["/auto"] = s => rss;
                 var folder = Path.Combine(Path.GetTempPath(), "telmelin-feeds-" + Guid.NewGuid().ToString("N"));
-                var listed = new FeedDescription { Name = "listed", Location = new ResourceLocation(feeds.Url + "listed"), DownloadSince = Day.AddDays(-1) };
+                var listed = new FeedDescription { Name = "listed", Location = new ResourceLocation(server.Url("/listed")), DownloadSince = Day.AddDays(-1) };
                 var auto = new FeedDescription
                 {
-                    Name = "auto", Location = new ResourceLocation(feeds.Url + "auto"), AutoDownload = true,
+                    Name = "auto", Location = new ResourceLocation(server.Url("/auto")), AutoDownload = true,
                     DownloadSince = Day.AddHours(1), DefaultLocation = folder
                 };
                 var manager = FeedsManager.Instance;
@@ -109,11 +63,11 @@ namespace TelmeLin.Tests
                 {
                     manager.CheckFeeds();
                     Assert.Equal(new[] { "Third", "Second", "First" }, listed.Items.Select(i => i.VideoName));
-                    Assert.Equal(site.Url + "v/2.mp4", listed.Items[1].LinkUrl);
+                    Assert.Equal(videos + "2.mp4", listed.Items[1].LinkUrl);
 
                     Assert.Equal(new[] { "Second", "Third" }, queued.Single().Select(i => i.VideoName));
-                    var tasks = TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(site.Url)).ToList();
-                    Assert.Equal(new[] { site.Url + "v/2.mp4", site.Url + "v/3.mp4" }, tasks.Select(t => t.VideoPageUrl));
+                    var tasks = TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(videos)).ToList();
+                    Assert.Equal(new[] { videos + "2.mp4", videos + "3.mp4" }, tasks.Select(t => t.VideoPageUrl));
                     Assert.Equal(Day.AddDays(2), auto.DownloadSince);
 
                     // Read again: nothing is newer now, nothing more is queued.
@@ -125,7 +79,7 @@ namespace TelmeLin.Tests
                     manager.NewDownloadTasks -= handler;
                     manager.FeedDescriptions.Remove(listed);
                     manager.FeedDescriptions.Remove(auto);
-                    foreach (var task in TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(site.Url)).ToList())
+                    foreach (var task in TaskManager.Instance.Tasks.OfType<DownloadTask>().Where(t => t.VideoPageUrl.StartsWith(videos)).ToList())
                         TaskManager.Instance.DeleteTask(task);
                     try { Directory.Delete(folder, true); } catch (IOException) { }
                 }
@@ -159,13 +113,12 @@ namespace TelmeLin.Tests
         [Fact]
         public void ASearchAnswersWhatTheSitesServeForTheKeywords()
         {
-            using (var site = new LoopbackSite(r =>
+            using (var server = new SiteServer())
             {
-                var q = r.QueryString["q"];
-                return Rss(Tuple.Create(q + " on " + r.Url.AbsolutePath.Substring(1), "http://site.example/" + r.QueryString["type"] + "/" + Uri.EscapeDataString(q), Day));
-            }))
-            {
-                ApplicationSettings.Instance.SearchFeedUrl = site.Url + "{0}?type={1}&q={2}";
+                server.Routes["/alpha?type=video&q=funny%20cats"] = s => Rss(Tuple.Create("funny cats on alpha", "http://site.example/video/funny%20cats", Day));
+                server.Routes["/beta?type=video&q=funny%20cats"] = s => Rss(Tuple.Create("funny cats on beta", "http://site.example/video/funny%20cats", Day));
+                server.Routes["/alpha?type=user&q=cats"] = s => Rss(Tuple.Create("cats on alpha", "http://site.example/user/cats", Day));
+                ApplicationSettings.Instance.SearchFeedUrl = server.Url("/{0}?type={1}&q={2}");
                 var videos = VideoSearch.Search(new SearchParams { Keywords = "funny cats", Type = SearchType.VIDEO, Sites = new[] { "alpha", "beta" } });
                 Assert.Equal(new[] { "funny cats on alpha", "funny cats on beta" }, videos.Select(v => v.VideoName));
                 Assert.Equal("http://site.example/video/funny%20cats", videos[0].LinkUrl);
@@ -182,11 +135,13 @@ namespace TelmeLin.Tests
         [Fact]
         public void UpdateCheckAndInstallerDownload()
         {
-            using (var site = new LoopbackSite(r => r.Url.AbsolutePath == "/latest" ? "4.2.1\n" : r.Url.AbsolutePath == "/setup.exe" ? "installer of 4.2.1" : null))
+            using (var server = new SiteServer())
             {
+                server.Routes["/latest"] = s => Encoding.ASCII.GetBytes("4.2.1\n");
+                server.Routes["/setup.exe"] = s => Encoding.ASCII.GetBytes("installer of 4.2.1");
                 var settings = ApplicationSettings.Instance;
-                settings.UpdateCheckUrl = site.Url + "latest";
-                settings.UpdateInstallerUrl = site.Url + "setup.exe";
+                settings.UpdateCheckUrl = server.Url("/latest");
+                settings.UpdateInstallerUrl = server.Url("/setup.exe");
 
                 string latest;
                 Assert.True(AutoUpdateUtility.UpdateAvailable("4.1.9", out latest));
@@ -199,7 +154,7 @@ namespace TelmeLin.Tests
                 File.Delete(file);
 
                 // No installer at the address: the download is unsuccessful and leaves no file.
-                settings.UpdateInstallerUrl = site.Url + "missing.exe";
+                settings.UpdateInstallerUrl = server.Url("/missing.exe");
                 Assert.False(DownloadInstaller(file));
                 Assert.False(File.Exists(file));
             }

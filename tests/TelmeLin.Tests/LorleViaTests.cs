@@ -18,20 +18,18 @@ namespace TelmeLin.Tests
     public class LorleViaTests : IClassFixture<VDCoreSettingsFolder>
     {
         /// <summary>An RSS 2.0 document of one item.</summary>
-        static string Rss(string title, string link)
+        static byte[] Rss(string title, string link)
         {
-            return "<rss version=\"2.0\"><channel><title>t</title><link>http://site.example/</link><description>d</description><item><title>" +
-                title + "</title><link>" + link + "</link><pubDate>Sun, 01 Mar 2026 12:00:00 GMT</pubDate></item></channel></rss>";
+            return FeedsSearchUpdateTests.Rss(Tuple.Create(title, link, new DateTime(2026, 3, 1, 12, 0, 0)));
         }
 
         [Fact]
         public async System.Threading.Tasks.Task ASearchRunFillsTheItemsAndTheMainActionDownloadsTheChosenOne()
         {
-            // Answers as the search test of FeedsSearchUpdateTests does, which sets the same setting.
-            using (var site = new LoopbackSite(r => Rss(r.QueryString["q"] + " on " + r.Url.AbsolutePath.Substring(1),
-                "http://site.example/" + r.QueryString["type"] + "/" + Uri.EscapeDataString(r.QueryString["q"]))))
+            using (var server = new SiteServer())
             {
-                ApplicationSettings.Instance.SearchFeedUrl = site.Url + "{0}?type={1}&q={2}";
+                server.Routes["/youtube?type=video&q=funny%20cats"] = s => Rss("funny cats on youtube", "http://site.example/video/funny%20cats");
+                ApplicationSettings.Instance.SearchFeedUrl = server.Url("/{0}?type={1}&q={2}");
                 var vm = new SearchPanelViewModel { FilterCriteria = "funny cats" };
                 var activity = new List<bool>();
                 vm.ActivityChange += (s, e) => activity.Add(vm.IsActive);
@@ -53,9 +51,10 @@ namespace TelmeLin.Tests
         [Fact]
         public async System.Threading.Tasks.Task AFeedsRefreshModeSetInTheFeedsPanelIsTheOneReadBack()
         {
-            using (var site = new LoopbackSite(r => Rss("Clip", "http://site.example/v/1.mp4")))
+            using (var server = new SiteServer())
             {
-                var feed = new FeedDescription { Name = "modes", Location = new ResourceLocation(site.Url + "feed"), AutoUpdate = true };
+                server.Routes["/feed"] = s => Rss("Clip", "http://site.example/v/1.mp4");
+                var feed = new FeedDescription { Name = "modes", Location = new ResourceLocation(server.Url("/feed")), AutoUpdate = true };
                 FeedsManager.Instance.FeedDescriptions.Add(feed);
                 try
                 {
