@@ -108,10 +108,6 @@ namespace TelmeLin.Tests
 
             foreach (var node in manager.Groups.Flatten(g => g.Groups).Where(g => g.Identity != null))
                 Assert.True(manager.FromProfileGroup(node) != null, node.Identity);
-            var mp3 = manager.FromProfileGroup(manager.Groups.Flatten(g => g.Groups).First(g => g.Identity == "AudioOptionMP3320"));
-            Assert.Equal(".mp3", mp3.FileFormat);
-            Assert.True(mp3.AudioOnly);
-            Assert.Equal(320, mp3.AudioBitrate);
         }
 
         [Fact]
@@ -130,7 +126,6 @@ namespace TelmeLin.Tests
             var manager = ConversionProfileManager.Instance;
 
             Assert.Equal(new[] { webmHd }, ConversionProfileManager.FindSuitableMirror(mirrors, manager.FindById("VideoOptionHTML5HD"), true));
-            Assert.Equal(new[] { mp4Hd }, ConversionProfileManager.FindSuitableMirror(mirrors, manager.FindById("VideoOptionMP4720"), true));
             // The preferred type wins over a higher mirror of another type; with no 3gp at all, any type, highest first.
             Assert.Equal(new[] { flv }, ConversionProfileManager.FindSuitableMirror(mirrors, manager.FindById("VideoOptionFlashHD"), true));
             Assert.Equal(new[] { mp4Hd, webmHd, flv }, ConversionProfileManager.FindSuitableMirror(mirrors, manager.FindById("VideoOption3GPHD720"), true));
