@@ -16,7 +16,7 @@ namespace VD.Core.Tasks
     /// <summary>
     /// Downloads a video page's chosen stream (or a media link) into a file of the target folder,
     /// with pause (resumed by a range request), cancel and restart. The unfinished data waits in
-    /// the video cache's temporary folder and moves into the folder when complete.
+    /// the program's temporary folder (GarbageFileManager's) and moves into the folder when complete.
     /// </summary>
     public class DownloadTask : Task
     {
