@@ -16,7 +16,7 @@ namespace VD.Core.Tasks
     /// <summary>
     /// Downloads a video page's chosen stream (or a media link) into a file of the target folder,
     /// with pause (resumed by a range request), cancel and restart. The unfinished data waits in
-    /// the video cache's temporary folder and moves into the folder when complete.
+    /// the program's temporary folder (GarbageFileManager's) and moves into the folder when complete.
     /// </summary>
     public class DownloadTask : Task
     {
@@ -33,14 +33,13 @@ namespace VD.Core.Tasks
         private volatile bool cancelRequested;
 
         internal DownloadTask(string url, string title, string folder, VideoConversionProfile profile,
-            DownloadStartNotification notification, bool isAutomaticTask)
+            DownloadStartNotification notification)
         {
             VideoPageUrl = url;
             this.title = title;
             this.folder = folder;
             this.notification = notification;
             OutputProfile = profile;
-            IsAutomaticTask = isAutomaticTask;
             Caption = !string.IsNullOrEmpty(title) ? title : url;
             Status = TaskStatus.Preparing;
         }
@@ -77,8 +76,6 @@ namespace VD.Core.Tasks
         public bool IsLive { get; internal set; }
 
         public bool IsLiveRecording { get; internal set; }
-
-        internal bool IsAutomaticTask { get; private set; }
 
         public override bool CanDownload
         {
@@ -224,7 +221,7 @@ namespace VD.Core.Tasks
                 Caption = info.Title;
             DurationFormatted = info.Duration;
             FileName = MakeFileName(Caption, mirror);
-            SpecifiedTargetFile = UniqueFile(Path.Combine(folder, FileName));
+            SpecifiedTargetFile = Utils.UniqueFile(Path.Combine(folder, FileName));
             FileName = Path.GetFileName(SpecifiedTargetFile);
             OnPropertyChanged("FileName");
             if (notification != null)
@@ -361,19 +358,10 @@ namespace VD.Core.Tasks
             string name = caption;
             if (string.IsNullOrEmpty(name) || Uri.IsWellFormedUriString(name, UriKind.Absolute))
                 name = Path.GetFileNameWithoutExtension(new Uri(mirror.URL).AbsolutePath);
+            name = Utils.FormatFileName(name);
             if (string.IsNullOrEmpty(name))
                 name = "video";
-            foreach (char c in Path.GetInvalidFileNameChars())
-                name = name.Replace(c, '_');
             return name.EndsWith(ext, StringComparison.OrdinalIgnoreCase) ? name : name + ext;
-        }
-
-        private static string UniqueFile(string path)
-        {
-            string dir = Path.GetDirectoryName(path), name = Path.GetFileNameWithoutExtension(path), ext = Path.GetExtension(path);
-            for (int i = 1; File.Exists(path); i++)
-                path = Path.Combine(dir, string.Format("{0} ({1}){2}", name, i, ext));
-            return path;
         }
     }
 }
