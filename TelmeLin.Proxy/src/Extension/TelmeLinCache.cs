@@ -35,6 +35,10 @@ namespace TelmeLin.Proxy.Extension
             CachedItems = new ObservableCollection<CacheItem>(Load());
         }
 
+        /// <summary>
+        /// The recorded videos. Changes are made under a lock on the collection itself, the lock
+        /// that the History panel synchronizes its list with.
+        /// </summary>
         public ObservableCollection<CacheItem> CachedItems { get; private set; }
 
         public IList<ICacheExtender> Extenders
@@ -50,7 +54,7 @@ namespace TelmeLin.Proxy.Extension
 
         public CacheItem GetCachedItem(string url)
         {
-            lock (sync)
+            lock (CachedItems)
             {
                 return CachedItems.FirstOrDefault(item => item.ItemLocations.Contains(url, urlComparer));
             }
@@ -58,7 +62,7 @@ namespace TelmeLin.Proxy.Extension
 
         public void AppendItemToCache(CacheItem item)
         {
-            lock (sync)
+            lock (CachedItems)
             {
                 CachedItems.Add(item);
                 Save();
@@ -67,7 +71,7 @@ namespace TelmeLin.Proxy.Extension
 
         public void DestroyCacheItem(string url)
         {
-            lock (sync)
+            lock (CachedItems)
             {
                 foreach (CacheItem item in CachedItems.Where(i => urlComparer.Equals(i.RefererURL, url)
                     || i.ItemLocations.Contains(url, urlComparer)).ToList())
