@@ -165,26 +165,12 @@ namespace VD.Core.Tasks
                     Resolve();
                 if (!pauseRequested && !cancelRequested)
                     Download();
-                if (pauseRequested)
-                    Status = TaskStatus.Suspending;
-                else if (cancelRequested)
-                {
-                    DeleteTempFile();
-                    Status = TaskStatus.Canceled;
-                }
-                else
+                if (!EndStopped())
                     Complete();
             }
             catch (Exception ex)
             {
-                if (pauseRequested)
-                    Status = TaskStatus.Suspending;
-                else if (cancelRequested)
-                {
-                    DeleteTempFile();
-                    Status = TaskStatus.Canceled;
-                }
-                else
+                if (!EndStopped())
                     Fail(ex);
             }
             finally
@@ -196,6 +182,23 @@ namespace VD.Core.Tasks
                 }
                 IsWorking = false;
             }
+        }
+
+        /// <summary>
+        /// Ends a paused (Suspending) or cancelled (Canceled) run; false when neither was asked.
+        /// </summary>
+        private bool EndStopped()
+        {
+            if (pauseRequested)
+                Status = TaskStatus.Suspending;
+            else if (cancelRequested)
+            {
+                DeleteTempFile();
+                Status = TaskStatus.Canceled;
+            }
+            else
+                return false;
+            return true;
         }
 
         /// <summary>
