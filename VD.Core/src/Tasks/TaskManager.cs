@@ -79,25 +79,25 @@ namespace VD.Core.Tasks
 
         public string DownloadStatus
         {
-            get { return StatusText(typeof(DownloadTask).Name, "Downloading: {0}"); }
+            get { return StatusText<DownloadTask>("Downloading: {0}"); }
         }
 
         public string ConversionStatus
         {
-            get { return StatusText("ConversionTask", "Converting: {0}"); }
+            get { return StatusText<ConversionTask>("Converting: {0}"); }
         }
 
         public string BurningStatus
         {
-            get { return StatusText("BurningTask", "Burning: {0}"); }
+            get { return StatusText<BurningTask>("Burning: {0}"); }
         }
 
         /// <summary>
         /// How many tasks of a kind work, or null when none.
         /// </summary>
-        private string StatusText(string taskTypeName, string format)
+        private string StatusText<T>(string format) where T : Task
         {
-            int count = Tasks.ToList().Count(t => t.IsWorking && t.GetType().Name == taskTypeName);
+            int count = Tasks.ToList().Count(t => t.IsWorking && t is T);
             return count == 0 ? null : string.Format(format, count);
         }
 
