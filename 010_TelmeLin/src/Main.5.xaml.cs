@@ -586,7 +586,8 @@ namespace TelmeLin
 
             if (!string.IsNullOrEmpty(currentApp.StartupDownloadUrl))
             {
-                Download(currentApp.StartupDownloadUrl);
+                // Once the window has started, as a typed address: a refused one becomes an events-list item.
+                Dispatcher.BeginInvoke(new Action(() => Download(currentApp.StartupDownloadUrl)));
             }
 
             if (currentApp.StartupConversionPath!=null && currentApp.StartupConversionPath.Count>0)

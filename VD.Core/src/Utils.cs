@@ -102,12 +102,12 @@ namespace VD.Core
         }
 
         /// <summary>
-        /// The path, or, while that file exists, the path with " (n)" added to its name.
+        /// The path, or, while that file exists (or taken says the name is taken), the path with " (n)" added to its name.
         /// </summary>
-        internal static string UniqueFile(string path)
+        internal static string UniqueFile(string path, Func<string, bool> taken = null)
         {
             string dir = Path.GetDirectoryName(path), name = Path.GetFileNameWithoutExtension(path), ext = Path.GetExtension(path);
-            for (int i = 1; File.Exists(path); i++)
+            for (int i = 1; File.Exists(path) || (taken != null && taken(path)); i++)
                 path = Path.Combine(dir, string.Format("{0} ({1}){2}", name, i, ext));
             return path;
         }

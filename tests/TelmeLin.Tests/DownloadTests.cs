@@ -171,6 +171,21 @@ namespace TelmeLin.Tests
         }
 
         [Fact]
+        public void PageReadTwiceIsReadTwiceAndKeptNotAsACachedVideo()
+        {
+            string map = WebUtility.UrlEncode("18|http://r1.youtube.example/videoplayback?id=play");
+            server.Routes["/watch?v=play1"] = s => Encoding.UTF8.GetBytes("<meta name=\"title\" content=\"Play\">\"fmt_url_map\": \"" + map + "\"");
+            var location = new ResourceLocation("http://www.youtube.com/watch?v=play1");
+
+            var downloader = new YouTubeDownloader();
+            Assert.Equal("Play", downloader.GetInitialResourceInfo(location, false).Title);
+            Assert.Equal("Play", downloader.GetInitialResourceInfo(location, false).Title);
+
+            Assert.Equal(2, server.Requests.Count(r => r == "/watch?v=play1"));
+            Assert.Null(VD.Core.VideoCaching.VideoCache.Instance.GetCacheItem(location.URL, (VideoQuality)location.VideoStreamQuality));
+        }
+
+        [Fact]
         public void WatchPageWithoutStreamsEndsFailedValidation()
         {
             server.Routes["/watch?v=gone1"] = s => Encoding.UTF8.GetBytes("<html><meta name=\"title\" content=\"Removed\"></html>");
@@ -183,10 +198,10 @@ namespace TelmeLin.Tests
         }
 
         [Fact]
-        public void PlaylistPageGivesItsWatchPagesInOrder()
+        public void PlaylistPageGivesItsWatchPagesInOrderWithRelativeLinksReadAgainstThePage()
         {
             string page = "<a href=\"/watch?v=b2&amp;list=PL1\"></a><a href=\"http://www.youtube.com/watch?v=a1\"></a><a href=\"/watch?v=b2\"></a>";
-            server.Routes["/playlist?list=PL1"] = s => Encoding.UTF8.GetBytes(page.Replace("\"/watch", "\"http://www.youtube.com/watch"));
+            server.Routes["/playlist?list=PL1"] = s => Encoding.UTF8.GetBytes(page);
             string url = "http://www.youtube.com/playlist?list=PL1";
 
             var handler = url.GetPlaylistDownloader();
@@ -194,6 +209,30 @@ namespace TelmeLin.Tests
 
             Assert.Equal(new[] { "http://www.youtube.com/watch?v=b2", "http://www.youtube.com/watch?v=a1" }, items);
             Assert.Null("http://www.youtube.com/watch?v=b2".GetPlaylistDownloader());
+        }
+
+        [Fact]
+        public void TwoRunningDownloadsOfOneFileNameGetTwoFiles()
+        {
+            var first = Media(200000, 5);
+            var second = Media(200000, 6);
+            server.Routes["/x/same.mp4"] = s => first;
+            server.Routes["/y/same.mp4"] = s => second;
+            server.HeldPath = "/x/same.mp4";
+            server.Gate.Reset();
+
+            var a = Add(server.Url("/x/same.mp4"));
+            for (int i = 0; i < 300 && a.Progress < 50; i++)
+                Thread.Sleep(50);
+            var b = Add(server.Url("/y/same.mp4"));
+            WaitForEnd(b);
+            server.Gate.Set();
+            WaitForEnd(a);
+
+            Assert.Equal(Path.Combine(folder, "same.mp4"), a.SpecifiedTargetFile);
+            Assert.Equal(Path.Combine(folder, "same (1).mp4"), b.SpecifiedTargetFile);
+            Assert.Equal(first, File.ReadAllBytes(a.SpecifiedTargetFile));
+            Assert.Equal(second, File.ReadAllBytes(b.SpecifiedTargetFile));
         }
 
         [Fact]

@@ -21,6 +21,7 @@ namespace VD.Core.Tasks
     public class DownloadTask : Task
     {
         private static Logger logger = Logger.Instance;
+        private static readonly object naming = new object();
 
         private readonly string folder;
         private readonly string title;
@@ -224,7 +225,10 @@ namespace VD.Core.Tasks
                 Caption = info.Title;
             DurationFormatted = info.Duration;
             FileName = MakeFileName(Caption, mirror);
-            SpecifiedTargetFile = Utils.UniqueFile(Path.Combine(folder, FileName));
+            // A name that another task holds counts as taken, as a file in the folder does.
+            lock (naming)
+                SpecifiedTargetFile = Utils.UniqueFile(Path.Combine(folder, FileName), path => TaskManager.Instance.Tasks.ToList()
+                    .Any(t => t != this && string.Equals(t.SpecifiedTargetFile, path, StringComparison.OrdinalIgnoreCase)));
             FileName = Path.GetFileName(SpecifiedTargetFile);
             OnPropertyChanged("FileName");
             if (notification != null)

@@ -1,23 +1,20 @@
 using System;
 using System.Collections.Generic;
 using VD.Core.FileGarbage;
-using VD.Core.Video;
 
 namespace VD.Core.VideoCaching
 {
     /// <summary>
-    /// What the handlers found for a video page.
+    /// A local copy of a video (not a page read).
     /// </summary>
     public class VideoCacheItem
     {
         public string Caption { get; set; }
-
-        public InitialResourceInfo Info { get; set; }
     }
 
     /// <summary>
-    /// The session's cache of read video pages (by page address and quality), and the folder of
-    /// unfinished downloads.
+    /// The session's local copies of videos (by page address and quality; the built code keeps
+    /// none, so the Viewer reads every page), and the folder of unfinished downloads.
     /// </summary>
     public class VideoCache
     {
@@ -36,12 +33,6 @@ namespace VD.Core.VideoCaching
                 VideoCacheItem item;
                 return items.TryGetValue(Key(url, quality), out item) ? item : null;
             }
-        }
-
-        internal void Add(string url, VideoQuality quality, InitialResourceInfo info)
-        {
-            lock (items)
-                items[Key(url, quality)] = new VideoCacheItem { Caption = info.Title, Info = info };
         }
 
         private static string Key(string url, VideoQuality quality)

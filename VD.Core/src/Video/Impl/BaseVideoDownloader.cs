@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using VD.Core.Instrumentation;
-using VD.Core.VideoCaching;
 
 namespace VD.Core.Video.Impl
 {
@@ -17,22 +16,14 @@ namespace VD.Core.Video.Impl
         protected static Logger logger = Logger.Instance;
 
         /// <summary>
-        /// Reads the page of location. refresh reads it again instead of taking the video cache's
-        /// answer; the other flags are not read by the handlers here. Null when the page gives no
-        /// video; a server error throws VideoServerException.
+        /// Reads the page of location; the flags are not read by the handlers here (every call reads
+        /// the page). Null when the page gives no video; a server error throws VideoServerException.
         /// </summary>
         public InitialResourceInfo GetInitialResourceInfo(ResourceLocation location, bool refresh,
             bool flag2 = false, bool flag3 = false, bool flag4 = false)
         {
             logger.Trace(string.Format("GetInitialResourceInfo url={0} refresh={1}", location.URL, refresh));
-            var quality = (VideoQuality)location.VideoStreamQuality;
-            VideoCacheItem cached = VideoCache.Instance.GetCacheItem(location.URL, quality);
-            if (!refresh && cached != null)
-                return cached.Info;
-            InitialResourceInfo info = ReadResourceInfo(location);
-            if (info != null)
-                VideoCache.Instance.Add(location.URL, quality, info);
-            return info;
+            return ReadResourceInfo(location);
         }
 
         /// <summary>

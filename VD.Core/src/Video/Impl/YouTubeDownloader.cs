@@ -101,11 +101,18 @@ namespace VD.Core.Video.Impl
         }
 
         /// <summary>
-        /// The watch pages that the playlist page links to, in page order.
+        /// The watch pages that the playlist page links to, in page order; relative links are read
+        /// against the page's address.
         /// </summary>
         public IList<string> GetPlaylistItems(string url)
         {
-            return Regex.Matches(ReadPage(url), VideoDownloadExtension.YOUTUBE_VIDEO_EXP).Cast<Match>()
+            var pageUri = new Uri(url);
+            string page = Regex.Replace(ReadPage(url), "href=\"(?<link>[^\"]*)\"", m =>
+            {
+                Uri link;
+                return Uri.TryCreate(pageUri, m.Groups["link"].Value, out link) ? "href=\"" + link + "\"" : m.Value;
+            });
+            return Regex.Matches(page, VideoDownloadExtension.YOUTUBE_VIDEO_EXP).Cast<Match>()
                 .Select(m => WATCH_URL + m.Groups["vid"].Value).Distinct().ToList();
         }
     }
