@@ -95,6 +95,20 @@ namespace TelmeLin.Tests
         }
 
         [Fact]
+        public void DefaultProfileKeepsTheFileAsItIs()
+        {
+            var clip = Path.Combine(folder, "my clips", "clip a.mp4");
+            Directory.CreateDirectory(Path.GetDirectoryName(clip));
+            File.WriteAllText(clip, "kept as it is");
+
+            var task = Convert(new[] { clip }, ConversionProfileManager.DEFAULT_PROFILE_ID).Single();
+
+            Assert.Equal(TaskStatus.Completed, task.Status);
+            Assert.Equal(clip, task.SpecifiedTargetFile);
+            Assert.DoesNotContain(LogManager.Instance.ToList(), i => i.Type == LogItemType.Error && i.Description.Contains("clip a"));
+        }
+
+        [Fact]
         public void ProfilesAreFoundForEveryIdentityOfTheTreeAndNoneForAnUnknownOne()
         {
             var manager = ConversionProfileManager.Instance;
@@ -174,6 +188,29 @@ namespace TelmeLin.Tests
             Assert.Equal(Path.Combine(folder, "song.mp3"), task.SpecifiedTargetFile);
             Assert.Equal("mp3", ConversionTests.Probe(task.SpecifiedTargetFile, "format=format_name"));
             Assert.Contains(LogManager.Instance.ToList(), i => i.LogItemStatus == LogItemStatus.CompletionAfterConversion && i.Description.Contains("song.mp3"));
+        }
+
+        [Fact]
+        public void ConversionAfterADownloadIsWorkUntilCancelOnTheRowStopsIt()
+        {
+            var clip = Path.Combine(Path.GetTempPath(), "telmelin-source-" + Guid.NewGuid().ToString("N") + ".mp4");
+            ConversionTests.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=60:size=64x48:rate=10 -c:v mpeg4 \"" + clip + "\"");
+            var media = File.ReadAllBytes(clip);
+            File.Delete(clip);
+            server.Routes["/media/long.mp4"] = s => media;
+
+            var task = TaskManager.Instance.AddDownloadTask(server.Url("/media/long.mp4"), null, folder,
+                ConversionProfileManager.Instance.FindById("VideoOptionAVIHD720"), null, false);
+            for (int i = 0; i < 3000 && task.Status != TaskStatus.FinishedDownload; i++)
+                Thread.Sleep(10);
+
+            Assert.True(TaskManager.Instance.IsActive);
+            Assert.Equal("Converting: 1", TaskManager.Instance.ConversionStatus);
+            task.Cancel();
+            for (int i = 0; i < 300 && TaskManager.Instance.IsActive; i++)
+                Thread.Sleep(100);
+            Assert.Equal(TaskStatus.Canceled, task.Status);
+            Assert.False(File.Exists(Path.Combine(folder, "long.avi")));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace VD.Core.Tasks
 {
     /// <summary>
     /// Converts a file into the format of an output profile with ffmpeg; the converted file is
-    /// written beside it (SpecifiedTargetFile). The end goes to the events list: a failure with
+    /// written beside it (SpecifiedTargetFile). A profile with no format keeps the file as it is. The end goes to the events list: a failure with
     /// its exception (FFMpegException for a failing ffmpeg).
     /// </summary>
     public class ConversionTask : Task
@@ -59,6 +59,13 @@ namespace VD.Core.Tasks
             var eventType = Download != null ? TaskEventType.DownloadUrlStage : TaskEventType.None;
             try
             {
+                if (!OutputProfile.RequiresConversion)
+                {
+                    // The profile keeps the file as it is.
+                    SpecifiedTargetFile = SourceFile;
+                    End(TaskStatus.Completed);
+                    return;
+                }
                 SpecifiedTargetFile = FFMpegConverter.GetTargetFile(SourceFile, OutputProfile);
                 if (!converter.Convert(SourceFile, SpecifiedTargetFile, OutputProfile))
                 {

@@ -74,6 +74,11 @@ namespace VD.Core.Tasks
 
         public VideoConversionProfile OutputProfile { get; internal set; }
 
+        /// <summary>
+        /// The conversion that follows the download, when its profile asks for one.
+        /// </summary>
+        internal ConversionTask Conversion { get; set; }
+
         public bool IsLive { get; internal set; }
 
         public bool IsLiveRecording { get; internal set; }
@@ -103,6 +108,8 @@ namespace VD.Core.Tasks
         {
             logger.Trace(string.Format("Cancel url={0}", VideoPageUrl));
             IsInShadowPauseMode = false;
+            if (Conversion != null && Conversion.IsWorking)
+                Conversion.Cancel();
             if (!Stop(false))
             {
                 DeleteTempFile();

@@ -20,7 +20,8 @@ namespace VD.Core.Tasks
 
         /// <summary>
         /// Converts the downloaded file when the download's profile has a format; the download
-        /// ends with the conversion (Completed with the converted file as its file, or Failed).
+        /// ends with the conversion (Completed with the converted file as its file, Failed, or
+        /// Canceled). The conversion counts as the task manager's work while it runs.
         /// </summary>
         partial void OnDownloadFinished(DownloadTask task, ref bool converting)
         {
@@ -28,6 +29,8 @@ namespace VD.Core.Tasks
                 return;
             converting = true;
             var conversion = new ConversionTask(task.SpecifiedTargetFile, task.OutputProfile) { Download = task };
+            task.Conversion = conversion;
+            conversion.PropertyChanged += Task_PropertyChanged;
             conversion.Ended += (sender, e) =>
             {
                 if (conversion.Status == TaskStatus.Completed)
@@ -35,7 +38,7 @@ namespace VD.Core.Tasks
                     task.SpecifiedTargetFile = conversion.SpecifiedTargetFile;
                     task.FileName = Path.GetFileName(conversion.SpecifiedTargetFile);
                 }
-                task.Status = conversion.Status == TaskStatus.Completed ? TaskStatus.Completed : TaskStatus.Failed;
+                task.Status = conversion.Status;
             };
             // The download takes FinishedDownload once this returns; the conversion starts then, so
             // that its end comes after it.

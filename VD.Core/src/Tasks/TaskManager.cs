@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
@@ -97,8 +98,16 @@ namespace VD.Core.Tasks
         /// </summary>
         private string StatusText<T>(string format) where T : Task
         {
-            int count = Tasks.ToList().Count(t => t.IsWorking && t is T);
+            int count = WorkingTasks().Count(t => t is T);
             return count == 0 ? null : string.Format(format, count);
+        }
+
+        /// <summary>
+        /// The working tasks, with the conversions that follow their downloads.
+        /// </summary>
+        private IEnumerable<Task> WorkingTasks()
+        {
+            return Tasks.ToList().SelectMany(t => new[] { t, (t as DownloadTask)?.Conversion }).Where(t => t != null && t.IsWorking);
         }
 
         /// <summary>
@@ -221,7 +230,7 @@ namespace VD.Core.Tasks
         {
             if (e.PropertyName != "IsWorking")
                 return;
-            bool active = Tasks.ToList().Any(t => t.IsWorking);
+            bool active = WorkingTasks().Any();
             if (active == isActive)
                 return;
             isActive = active;
