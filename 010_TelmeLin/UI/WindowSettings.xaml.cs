@@ -46,6 +46,9 @@ namespace TelmeLin.UI
                     if (attribute != null && attribute.Group == group && property.GetSetMethod() != null)
                         AddEditor(panel, property, property.GetValue(settings, null));
                 }
+                // The scheduler and (below) the history catcher are Plus functions, as in the main window's Tools menu.
+                if (group == ApplicationSettingsGroup.Scheduler)
+                    panel.IsEnabled = FunctionalityManagementCore.Instance.CheckAvailability(FunctionalityManagementCore.LimitedFunctions.Scheduler, false, null);
                 if (group == ApplicationSettingsGroup.RSS)
                     AddFeedsEditor(panel);
                 string name = "tab" + (group == ApplicationSettingsGroup.RSS ? "Rss" : group.ToString());
@@ -56,6 +59,9 @@ namespace TelmeLin.UI
                     Content = new ScrollViewer { Content = panel, VerticalScrollBarVisibility = ScrollBarVisibility.Auto }
                 });
             }
+            bool history = FunctionalityManagementCore.Instance.CheckAvailability(FunctionalityManagementCore.LimitedFunctions.History, false, null);
+            foreach (var editor in editors.Where(e => e.Key.Name == nameof(settings.EnableHistoryCatcher) || e.Key.Name == nameof(settings.DeviceListened)))
+                editor.Value.IsEnabled = history;
             SelectTab(tabName);
         }
 

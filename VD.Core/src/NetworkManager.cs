@@ -36,7 +36,8 @@ namespace VD.Core
         {
             host = string.IsNullOrEmpty(host) ? ApplicationSettings.Instance.ConnectionCheckHost : host;
             var ping = new Ping();
-            return ping.SendPingAsync(host, PING_TIMEOUT).ContinueWith(t =>
+            // Mono throws at once for a host it can't resolve: Task.Run hands that on as a failed ping.
+            return Task.Run(() => ping.SendPingAsync(host, PING_TIMEOUT)).ContinueWith(t =>
             {
                 ping.Dispose();
                 bool available = t.Status == TaskStatus.RanToCompletion && t.Result.Status == IPStatus.Success;

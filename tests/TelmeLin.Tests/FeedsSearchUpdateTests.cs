@@ -87,6 +87,20 @@ namespace TelmeLin.Tests
         }
 
         [Fact]
+        public void FeedOfASitePageIsReadByItsHandler()
+        {
+            using (var server = new SiteServer())
+            {
+                server.Routes["/user/someone"] = s => Encoding.UTF8.GetBytes("<a href=\"/watch?v=u2\">2</a><a href=\"/watch?v=u1\">1</a>");
+                var feed = new FeedDescription { Name = "someone", Location = new ResourceLocation("http://www.youtube.com/user/someone") };
+
+                var items = FeedsManager.Instance.Read(feed);
+
+                Assert.Equal(new[] { "http://www.youtube.com/watch?v=u2", "http://www.youtube.com/watch?v=u1" }, items.Select(i => i.LinkUrl));
+            }
+        }
+
+        [Fact]
         public void AnAddedFeedIsThereAtTheNextStart()
         {
             var feed = new FeedDescription

@@ -165,6 +165,25 @@ namespace TelmeLin.Tests
             AssertWatchedItem(cache);
         }
 
+        /// <summary>The settings window names another device while the catcher runs (App hands it to BeginListening).</summary>
+        [Fact]
+        public void NewlyNamedDeviceTakesTheOldOnesPlace()
+        {
+            ApplicationSettings.Instance.DeviceListened = "lo";
+            var listener = new TelmeLin.Proxy.Extension.TcpListener(new TelmeLinCache(folder));
+            listener.BeginListening();
+            try
+            {
+                ApplicationSettings.Instance.DeviceListened = "any";
+                listener.BeginListening();
+                Assert.Equal("any", listener.DeviceListened);
+            }
+            finally
+            {
+                listener.StopListening();
+            }
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(folder, true); } catch (IOException) { }

@@ -117,6 +117,23 @@ namespace TelmeLin.Tests
             Assert.Same(item, seen.NewItems[0]);
         }
 
+        [Fact]
+        public async System.Threading.Tasks.Task HostThatCannotBeResolvedIsReportedUnavailable()
+        {
+            bool unavailable = false;
+            InternetConnectionUnavailableHandler handler = () => unavailable = true;
+            NetworkManager.Instance.InternetConnectionUnavailableEvent += handler;
+            try
+            {
+                await NetworkManager.Instance.PingHostAsync(new string('a', 64) + ".example");
+            }
+            finally
+            {
+                NetworkManager.Instance.InternetConnectionUnavailableEvent -= handler;
+            }
+            Assert.True(unavailable);
+        }
+
         [Theory]
         [InlineData("app.exe /x y", " /", "app.exe", "x y")]
         [InlineData("app.exe", " /", null, null)]

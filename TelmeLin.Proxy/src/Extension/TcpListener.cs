@@ -42,10 +42,12 @@ namespace TelmeLin.Proxy.Extension
         public void BeginListening()
         {
             logger.Trace("BeginListening");
-            if (device != null)
-                return;
-            logger.Trace(string.Format("{0} cache extenders", cache.Extenders.Count));
             ILiveDevice selected = SelectDevice(ApplicationSettings.Instance.DeviceListened);
+            if (device != null && device.Name == selected.Name)
+                return;
+            // Another device is named now: it takes the old one's place.
+            StopListening();
+            logger.Trace(string.Format("{0} cache extenders", cache.Extenders.Count));
             selected.OnPacketArrival += device_OnPacketArrival;
             selected.Open(DeviceModes.None, READ_TIMEOUT);
             selected.Filter = FILTER;

@@ -8,6 +8,7 @@ using VD.Core.Common;
 using VD.Core.Instrumentation;
 using VD.Core.Settings;
 using VD.Core.Tasks;
+using VD.Core.Video;
 using VD.Core.Video.Feeds;
 using VD.Core.VideoConversion;
 
@@ -89,10 +90,19 @@ namespace VD.Core.Feeds
         }
 
         /// <summary>
-        /// Reads the feed's document into its Items, newest first.
+        /// Reads the feed's document into its Items, newest first. A site page that gives a feed
+        /// (GetHandlerFeedByURL) is read by its handler: the videos it lists, in page order.
         /// </summary>
         public IList<FeedItemInfo> Read(FeedDescription feed)
         {
+            VideoDownloadHandler handler = feed.Location.URL.GetHandlerFeedByURL();
+            if (handler != null)
+            {
+                feed.Items = ((IPlaylistDownloader)Activator.CreateInstance(handler.Type)).GetPlaylistItems(feed.Location.URL)
+                    .Select(link => new FeedItemInfo { VideoName = link, LinkUrl = link, FeedType = feed.FeedType })
+                    .ToList();
+                return feed.Items;
+            }
             feed.Items = FeedReader.Read(feed.Location.URL)
                 .Select(i => new FeedItemInfo
                 {
