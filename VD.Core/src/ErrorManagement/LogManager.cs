@@ -6,7 +6,7 @@ namespace VD.Core.ErrorManagement
 {
     /// <summary>
     /// The application's events list. Items added from other threads are added on the thread of
-    /// CreatorDispatcher (the main window's), where the list is bound.
+    /// CreatorDispatcher (the main window's), where the list is bound; without it, one at a time.
     /// </summary>
     public class LogManager : ObservableCollection<LogItem>
     {
@@ -25,7 +25,8 @@ namespace VD.Core.ErrorManagement
             if (dispatcher != null && !dispatcher.CheckAccess())
                 dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => base.InsertItem(Count, item)));
             else
-                base.InsertItem(index, item);
+                lock (Items)
+                    base.InsertItem(index, item);
         }
     }
 }
