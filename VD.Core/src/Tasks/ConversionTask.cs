@@ -9,8 +9,9 @@ namespace VD.Core.Tasks
 {
     /// <summary>
     /// Converts a file into the format of an output profile with ffmpeg; the converted file is
-    /// written beside it (SpecifiedTargetFile). A profile with no format keeps the file as it is. The end goes to the events list: a failure with
-    /// its exception (FFMpegException for a failing ffmpeg).
+    /// written beside it (SpecifiedTargetFile); a profile with no format keeps the file as it is.
+    /// The end goes to the events list: a failure with its exception (FFMpegException for a
+    /// failing ffmpeg).
     /// </summary>
     public class ConversionTask : Task
     {
