@@ -21,8 +21,9 @@ namespace LorleVia
             new UIPropertyMetadata(false, IsEnabledChangedCallback));
 
         /// <summary>
-        /// Entries are removed only when Enabled is set back to false. Until then the dictionary
-        /// keeps the ListBox and its helper reachable.
+        /// Entries are removed when Enabled is set back to false or the ListBox is unloaded, and
+        /// added again when it loads while still enabled. Until then the dictionary keeps the
+        /// ListBox and its helper reachable.
         /// </summary>
         static readonly Dictionary<ListBox, DragSelectionHelper> attachedControls = new Dictionary<ListBox, DragSelectionHelper>();
         readonly ListBox listBox;
@@ -41,6 +42,7 @@ namespace LorleVia
         DragSelectionHelper(ListBox listBox)
         {
             this.listBox = listBox;
+            this.listBox.Unloaded += OnListBoxUnloaded;
             if (this.listBox.IsLoaded)
             {
                 Register();
@@ -142,7 +144,33 @@ namespace LorleVia
             this.listBox.PreviewMouseLeftButtonDown -= OnPreviewMouseLeftButtonDown;
             this.listBox.PreviewMouseLeftButtonUp -= OnMouseLeftButtonUp;
             this.listBox.MouseMove -= OnMouseMove;
+            this.listBox.Unloaded -= OnListBoxUnloaded;
+            this.scrollContent.AdornerLayer.Remove(this.selectionRect);
             this.autoScroller.UnRegister();
+        }
+
+        void OnListBoxUnloaded(object sender, RoutedEventArgs e)
+        {
+            this.listBox.Unloaded -= OnListBoxUnloaded;
+            this.listBox.Loaded -= OnListBoxLoaded;
+            attachedControls.Remove(this.listBox);
+            if (this.autoScroller != null)
+            {
+                this.mouseCaptured = false;
+                UnRegister();
+            }
+            this.listBox.Loaded -= OnListBoxReloaded;
+            this.listBox.Loaded += OnListBoxReloaded;
+        }
+
+        static void OnListBoxReloaded(object sender, RoutedEventArgs e)
+        {
+            var control = (ListBox)sender;
+            control.Loaded -= OnListBoxReloaded;
+            if (GetEnabled(control) && !attachedControls.ContainsKey(control))
+            {
+                attachedControls.Add(control, new DragSelectionHelper(control));
+            }
         }
 
         /// <summary>
