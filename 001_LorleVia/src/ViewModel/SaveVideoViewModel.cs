@@ -179,6 +179,7 @@ namespace LorleVia.ViewModel
             this._conversionProfile.DurationTimeline = string.Empty;
             this._url = url;
             SaveFolder = ApplicationSettings.Instance.DefaultDirectory;
+            _originalFolder = SaveFolder;
 
             BufferedThumbnails = new List<VideoThumbnail>();
             this.ConfirmDialogCommand = new RelayCommand(ConfirmDialog, param => true);
@@ -550,7 +551,7 @@ namespace LorleVia.ViewModel
 
                 var quality = (VideoQuality)ConversionProfile.PreferedQuality;
                 var selectedMirrors = FindSuitableMirror(quality);
-                if (selectedMirrors != null && selectedMirrors.Count > 0)
+                if (selectedMirrors != null && selectedMirrors.Count > 0 && selectedMirrors[0] != null)
                 {
                     // When a stream has a paired resource, the two stored byte counts are added. A
                     // known total of 0 is shown as empty rather than "0 B".
