@@ -153,7 +153,7 @@ namespace LorleVia
 
             try
             {
-                this.browser.InvokeScript("doResize", new object[] { this.MinHeight, this.MinWidth });
+                this.browser.InvokeScript("doResize", new object[] { e.NewSize.Height, e.NewSize.Width });
             }
             catch (Exception e2)
             {
