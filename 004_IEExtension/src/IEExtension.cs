@@ -91,7 +91,7 @@ namespace IEExtension
         public uint cmdtextf;
         public uint cwActual;
         public uint cwBuf;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
+        [MarshalAs(UnmanagedType.U2)]
         public char rgwz;
     }
 
