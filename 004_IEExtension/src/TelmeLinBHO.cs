@@ -52,6 +52,7 @@ namespace IEExtension
         private IList<string> usedPath = null;
         private Timer updateTimer = null;
         private IList<KeyValuePair<IHTMLElement, IHTMLElement>> playerButtons = null;
+        private readonly object syncRoot = new object();
 
         IList<Timer> documentTimers = new List<Timer>();
         IList<HTMLDocument> handledDocuments = new List<HTMLDocument>();
@@ -115,6 +116,7 @@ namespace IEExtension
         /// </summary>
         private void CheckDocument(HTMLDocument document)
         {
+            lock (syncRoot)
             if (this.IsSupportedURL(document.location.href))
             {
                 try
@@ -143,6 +145,7 @@ namespace IEExtension
         /// </summary>
         void updateTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            lock (syncRoot)
             if (playerButtons != null && playerButtons.Count > 0)
             {
                 foreach (var data in playerButtons)
@@ -499,11 +502,13 @@ namespace IEExtension
         #region Events handler
 
         /// <summary>
-        /// Stops document timers and forgets handled documents and event proxies; the update timer
-        /// and playerButtons are left untouched.
+        /// Stops document timers and forgets handled documents, event proxies and playerButtons;
+        /// the update timer is left running.
         /// </summary>
         private void ClearState()
         {
+            lock (syncRoot)
+                playerButtons.Clear();
             foreach (Timer timer in documentTimers)
             {
                 timer.Stop();
@@ -539,7 +544,7 @@ namespace IEExtension
                 try
                 {
                     RegistryKey registryKey = Registry.LocalMachine
-                        .OpenSubKey(TelmeLinBHO.BHOKEYNAME, true);
+                        .OpenSubKey(TelmeLinBHO.BHOKEYNAME);
 
                     if (registryKey != null)
                     {
