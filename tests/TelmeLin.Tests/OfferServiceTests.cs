@@ -133,6 +133,7 @@ namespace TelmeLin.Tests
 
             Assert.Equal("Offer installer file not Found.", error);
             Assert.True(Received("OfferDownloadError", "bad"));
+            Assert.False(Received("OfferDownloadComplete", "bad"));
             Assert.False(Received("OfferExecutionStart", "bad"));
             Assert.False(File.Exists(Marker("bad")));
         }

@@ -40,6 +40,11 @@ namespace OfferServiceSDK.Service
                 {
                     sizeInBytes = (int)WebExtensions.DownloadBytesReceived;
                 }
+                else
+                {
+                    OfferDownloadError(offerInstallData.OfferId, "Download failed", sizeInBytes, timer.ElapsedMilliseconds);
+                    return;
+                }
             }
             OfferDownloadComplete(offerInstallData.OfferId, sizeInBytes, timer.ElapsedMilliseconds);
         }
