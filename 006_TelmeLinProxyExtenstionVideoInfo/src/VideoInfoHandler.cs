@@ -152,7 +152,7 @@ namespace TelmeLin.Proxy.Extension.VideoInfoHandling
             int bodyBegin = resStream.Read(buff, 0, (int)resStream.Length);
             int genLen;
             char[] term = "\r\n\r\n".ToCharArray();
-            for (genLen = 0; genLen < bodyBegin;
+            for (genLen = 0; genLen < bodyBegin - 3;
                 genLen++)
             {
                 if ((buff[genLen] == term[0])
@@ -163,7 +163,7 @@ namespace TelmeLin.Proxy.Extension.VideoInfoHandling
             }
             // With no blank line found, the header length falls back to 0, so the whole buffer is
             // treated as body.
-            genLen = (genLen > 0 && genLen < bodyBegin) ? genLen + term.Length : 0;
+            genLen = (genLen > 0 && genLen < bodyBegin - 3) ? genLen + term.Length : 0;
             string generalHeader = Encoding.ASCII.GetString(buff, 0, genLen);
             return DecodeReceivedStream(new MemoryStream(buff, genLen, bodyBegin - genLen), HttpMessage.ParseHeaders(generalHeader));
         }
