@@ -119,10 +119,8 @@ namespace TelmeLin
                         else if (content.Length > "#exists#".Length)
                         {
                             // Probe request: the sender asks whether any handler supports a link.
-                            // The offset is the length of "*url*" plus one, which matches the six
-                            // characters of "#exists#" only if the sender puts two separator
-                            // characters after the tag.
-                            url = content.Substring("*url*".Length + 1);
+                            // The link starts directly after the "#exists#" tag.
+                            url = content.Substring("#exists#".Length);
                             if (!string.IsNullOrEmpty(url))
                             {
                                 VideoDownloadHandler handler = VideoDownloadExtension.GetHandlerByURL(url);
