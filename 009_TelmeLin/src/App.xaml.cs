@@ -220,6 +220,7 @@ namespace TelmeLin
                         }
                         catch (System.Exception exc)
                         {
+                            splashShownEvent.Set();
                             LogManager.Instance.Add(new LogItem()
                             {
                                 Exception = exc,
@@ -238,7 +239,8 @@ namespace TelmeLin
                     splashScreenThread.Start();
                     // Blocks the constructor until the splash thread has shown its window, so
                     // custSplashScreen is set before HideCustomSplashScreen or anything after it
-                    // can use it. If the thread throws before Set, this wait never returns.
+                    // can use it. If the thread throws, its handler signals the event so this
+                    // wait still returns.
                     splashShownEvent.WaitOne();
                 }
             }

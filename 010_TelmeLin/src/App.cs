@@ -312,7 +312,8 @@ namespace TelmeLin
 
                     // Blocks the constructor until the splash thread has created and shown its
                     // window; the event is set only after custSplashScreen is assigned and Show
-                    // returns, so later code sees the splash already up.
+                    // returns, so later code sees the splash already up, or when the splash thread
+                    // fails.
                     ResetSplashCreated.WaitOne();
                 }
             }
@@ -651,6 +652,7 @@ namespace TelmeLin
             }
             catch (Exception ex)
             {
+                ResetSplashCreated.Set();
                 LogManager.Instance.Add(new LogItem()
                 {
                     Exception = ex,

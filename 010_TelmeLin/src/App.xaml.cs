@@ -199,7 +199,7 @@ namespace TelmeLin
                     SplashThread.Start();
                     // Blocks the constructor until the splash thread has created and shown its
                     // window, so custSplashScreen is set before startup continues. If the splash
-                    // thread throws before Set, this wait never returns.
+                    // thread throws, its handler signals the event so this wait still returns.
                     ResetSplashCreated.WaitOne();
                 }
             }
@@ -526,6 +526,7 @@ namespace TelmeLin
             }
             catch (Exception ex)
             {
+                ResetSplashCreated.Set();
                 LogManager.Instance.Add(new LogItem
                 {
                     Exception = ex,
