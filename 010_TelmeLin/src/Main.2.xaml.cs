@@ -1018,12 +1018,14 @@ namespace TelmeLin
 
         #region FileWatcher
 
+        private FileWatch fileWatcher;
+
         private void InitFileWatcher()
         {
             try
             {
-                FileWatch fw = new FileWatch();
-                fw.FileWatchUrlEventsArgs += new EventHandler<FileWatcherEventArgs>(fileWatcher_FileWatchUrlEventsArgs);
+                fileWatcher = new FileWatch();
+                fileWatcher.FileWatchUrlEventsArgs += new EventHandler<FileWatcherEventArgs>(fileWatcher_FileWatchUrlEventsArgs);
             }
             catch(Exception ex)
             {

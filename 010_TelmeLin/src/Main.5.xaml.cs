@@ -3228,6 +3228,8 @@ namespace TelmeLin
 
         #region File watcher
 
+        private FileWatch fileWatcher;
+
         /// <summary>
         /// Listen for URLs dropped by the file watcher
         /// </summary>
@@ -3235,7 +3237,7 @@ namespace TelmeLin
         {
             try
             {
-                FileWatch fileWatcher = new FileWatch();
+                fileWatcher = new FileWatch();
                 fileWatcher.FileWatchUrlEventsArgs += new EventHandler<FileWatcherEventArgs>(fileWatcher_FileWatchUrlEventsArgs);
             }
             catch (Exception ex)

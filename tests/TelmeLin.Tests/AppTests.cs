@@ -15,8 +15,9 @@ namespace TelmeLin.Tests
     {
         /// <summary>
         /// A URL dropped as a .txt file into the watched folder is raised once, trimmed, and the
-        /// file is deleted. Under Mono FileWatch finds no LocalLow folder (shell32 is Windows'), so
-        /// the test hands its watcher's Changed event to it as the FileSystemWatcher would.
+        /// file is deleted; while its writer still holds it, it waits for a later change. Under
+        /// Mono FileWatch finds no LocalLow folder (shell32 is Windows'), so the test hands its
+        /// watcher's Changed event to it as the FileSystemWatcher would.
         /// </summary>
         [Fact]
         public void DroppedUrlFileIsRaisedOnceAndDeleted()
@@ -31,6 +32,9 @@ namespace TelmeLin.Tests
                 var changed = typeof(FileWatch).GetMethod("OnChanged", BindingFlags.NonPublic | BindingFlags.Instance);
                 string file = Path.Combine(folder, "drop.txt");
                 File.WriteAllText(file, " http://www.youtube.com/watch?v=abc\r\n");
+                using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    changed.Invoke(watch, new object[] { null, new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, "drop.txt") });
+                Assert.Empty(urls);
 
                 changed.Invoke(watch, new object[] { null, new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, "drop.txt") });
                 changed.Invoke(watch, new object[] { null, new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, "drop.txt") });

@@ -11,6 +11,7 @@ namespace TelmeLin.FileWatcher
     {
         // Define the event handlers.
         public event EventHandler<FileWatcherEventArgs> FileWatchUrlEventsArgs;
+        private FileSystemWatcher watcher;
         public FileWatch()
         {
             RunWatcher();
@@ -21,7 +22,7 @@ namespace TelmeLin.FileWatcher
         {
             // Any failure while setting up, such as the folder lookup throwing, is swallowed, and
             // then no events are raised.
-            FileSystemWatcher watcher = new FileSystemWatcher();
+            watcher = new FileSystemWatcher();
             try
             {
                 string localLowVDPath = NativeHelperClass.GetLocalLowVDFolderPath();
@@ -48,12 +49,22 @@ namespace TelmeLin.FileWatcher
         {
             if (File.Exists(e.FullPath))
             {
-                System.IO.StreamReader rdr = new System.IO.StreamReader(e.FullPath);
-                string sUrl = rdr.ReadToEnd();
-                rdr.Close();
-                // The file is deleted after reading so each dropped address is handled once. A
-                // later Changed event for the same path finds no file and does nothing.
-                File.Delete(e.FullPath);
+                string sUrl;
+                try
+                {
+                    using (System.IO.StreamReader rdr = new System.IO.StreamReader(e.FullPath))
+                    {
+                        sUrl = rdr.ReadToEnd();
+                    }
+                    // The file is deleted after reading so each dropped address is handled once. A
+                    // later Changed event for the same path finds no file and does nothing.
+                    File.Delete(e.FullPath);
+                }
+                catch (IOException)
+                {
+                    // The file is still in use; a later Changed event handles it.
+                    return;
+                }
                 if (FileWatchUrlEventsArgs != null)
                 {
                     FileWatchUrlEventsArgs(this, new FileWatcherEventArgs
