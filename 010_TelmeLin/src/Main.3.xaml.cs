@@ -375,7 +375,8 @@ namespace TelmeLin
 				}
                 ApplicationSettings.Instance.IsPlayerPopout = true;
                 ApplicationSettings.Instance.Save();
-				_playerWindow.ShowDialog();
+				if (!_playerWindow.IsVisible)
+					_playerWindow.ShowDialog();
 			}
 
 		}
@@ -543,7 +544,8 @@ namespace TelmeLin
 			(mediaPlayer.DataContext as MediaPlayerViewModel).OnFullScreenExit += OnMediaFullScreenExit;
 			_playerWindow.WindowState = System.Windows.WindowState.Maximized;
 			_playerWindow.WindowStyle = System.Windows.WindowStyle.None;
-			_playerWindow.ShowDialog();
+			if (!_playerWindow.IsVisible)
+				_playerWindow.ShowDialog();
 
 		}
 
