@@ -622,11 +622,11 @@ namespace TelmeLin
         {
             try
             {
-                Dispatcher.BeginInvoke((ThreadStart)(() =>
+                ThreadPool.QueueUserWorkItem(state =>
                 {
                     Thread.Sleep(5000);
-                    OptionalChecks();
-                }));
+                    Dispatcher.BeginInvoke(new Action(OptionalChecks));
+                });
             }
             catch (Exception ex)
             {
