@@ -768,7 +768,7 @@ namespace TelmeLin
                 status.AppendLine(burningStatus);
             }
 
-            if (_browserTabViewModel.IsActive)
+            if (_browserTabViewModel != null && _browserTabViewModel.IsActive)
             {
                 status.AppendLine(LocExtension.GetString("ActivityStatusLoadingWeb"));
             }

@@ -634,7 +634,7 @@ namespace TelmeLin
 
         private void UpdateActivityState()
         {
-            var isActive = downloadViewModel.IsActive || _browserTabViewModel.IsActive || _searchPanelViewModel.IsActive ||
+            var isActive = downloadViewModel.IsActive || (_browserTabViewModel != null && _browserTabViewModel.IsActive) || _searchPanelViewModel.IsActive ||
                 _rssPanelViewModel.IsActive || panelDisk.IsActive;
             Dispatcher.Invoke(DispatcherPriority.Render, (ThreadStart) (() => 
                 {
