@@ -69,6 +69,13 @@ namespace TelmeLin
 
                         // Only the kill button sets the flag that starts this copy.
                         bShowConfirmationMsgBox = customMessageBox.Result == btnYes;
+                        if (bShowConfirmationMsgBox)
+                        {
+                            // Take over the mutex once the killed copy has let it go; a copy that
+                            // could not be killed keeps it, and this copy starts all the same.
+                            try { mutex.WaitOne(TimeSpan.FromSeconds(5), false); }
+                            catch (AbandonedMutexException) { }
+                        }
                     }
                     else if (args != null && args.Length > 0)
                     {
