@@ -27,15 +27,20 @@ namespace LorleVia.Controls
             var shellFile = ShellFile.FromFilePath(filePath);
             try
             {
-                var thumb = ToBitmapImage(shellFile.Thumbnail.ExtraLargeBitmap);
+                BitmapImage thumb;
+                using (var largeBitmap = shellFile.Thumbnail.ExtraLargeBitmap)
+                {
+                    thumb = ToBitmapImage(largeBitmap);
+                }
                 if (thumb.PixelWidth != thumb.PixelHeight)
                 {
                     // Worked example: a 320x180 thumbnail gives xoffset 160 - 90 = 70, so the crop
                     // is the middle 180x180 square.
-                    var xoffset = (thumb.PixelWidth / 2) - (thumb.PixelHeight / 2);
-                    var yoffset = 0;
-                    var width = (int)thumb.PixelHeight;
-                    var height = (int)thumb.PixelHeight;
+                    var side = Math.Min(thumb.PixelWidth, thumb.PixelHeight);
+                    var xoffset = (thumb.PixelWidth / 2) - (side / 2);
+                    var yoffset = (thumb.PixelHeight / 2) - (side / 2);
+                    var width = side;
+                    var height = side;
                     var rect = new Int32Rect(xoffset, yoffset, width, height);
                     return new CroppedBitmap(thumb, rect);
                 }
