@@ -46,7 +46,7 @@ namespace LorleVia.Controls
             }
 
             // The editable text box shows the selection through its DataContext, so it is updated
-            // here. Before the template is applied, OnApplyTemplate sets it instead.
+            // here and in OnSelectedItemChanged. Before the template is applied, OnApplyTemplate sets it instead.
             set
             {
                 SetValue(HierarchicalComboBox.SelectedItemProperty, value);
@@ -124,12 +124,21 @@ namespace LorleVia.Controls
             PlacementTargetProperty = DependencyProperty.Register("PlacementTarget", typeof(PlacementTargetOption), typeof(HierarchicalComboBox), new PropertyMetadata(PlacementTargetOption.Parent));
             FirstPlacementProperty = DependencyProperty.Register("FirstPlacement", typeof(PlacementMode), typeof(HierarchicalComboBox), new PropertyMetadata(PlacementMode.Bottom));
             SecondPlacementProperty = DependencyProperty.Register("SecondPlacement", typeof(PlacementMode), typeof(HierarchicalComboBox), new PropertyMetadata(PlacementMode.Right));
-            SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(Object), typeof(HierarchicalComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(Object), typeof(HierarchicalComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedItemChanged));
             
             // Makes the control use the theme style keyed by this type instead of the ComboBox
             // style.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(HierarchicalComboBox),
                 new FrameworkPropertyMetadata(typeof(HierarchicalComboBox)));
+        }
+
+        private static void OnSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var combo = (HierarchicalComboBox)d;
+            if (combo.PART_EditableTextBox != null)
+            {
+                combo.PART_EditableTextBox.DataContext = e.NewValue;
+            }
         }
 
         private List<string> strlist = new List<string>();
