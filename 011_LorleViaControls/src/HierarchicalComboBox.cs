@@ -46,7 +46,16 @@ namespace LorleVia.Controls
         /// </summary>
         public static readonly DependencyProperty SelectedItemProperty =
                         DependencyProperty.Register("SelectedItem", typeof(object),
-                        typeof(HierarchicalComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                        typeof(HierarchicalComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedItemChanged));
+
+        private static void OnSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var comboBox = (HierarchicalComboBox)d;
+            if (comboBox.PART_EditableTextBox != null)
+            {
+                comboBox.PART_EditableTextBox.DataContext = e.NewValue;
+            }
+        }
 
         [Bindable(true)]
         public object SelectedItem
@@ -55,7 +64,7 @@ namespace LorleVia.Controls
             set
             {
                 // Bindings write the dependency property directly and skip this setter. In that
-                // case the text box is not updated here.
+                // case the text box is updated by the property-changed callback.
                 SetValue(SelectedItemProperty, value);
                 if (PART_EditableTextBox != null)
                 {
@@ -186,7 +195,7 @@ namespace LorleVia.Controls
                 }
                 else if (item == null && e.OriginalSource is TextBlock)
                 {
-                    HierarchicalComboBox comboBox = FindVisualParent<HierarchicalComboBox>(source);
+                    HierarchicalComboBox comboBox = FindVisualParent<HierarchicalComboBox>(source) ?? this;
                     comboBox.IsDropDownOpen = true;
                 }
             }
