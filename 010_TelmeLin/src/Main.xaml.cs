@@ -276,9 +276,10 @@ namespace TelmeLin
                 }
             }
 
-            // The clicked item's Tag must be a CultureInfo. Its two-letter ISO code replaces
+            // The clicked item's Tag holds its language code. Its two-letter ISO code replaces
             // {lang} in the broadcast location.
-            _broadcastMessenger.BroadcastLocation = new Uri(TextUtil.EmbedLang(@"http://videoapp.example/xml/broadcasts-{lang}.xml", ((CultureInfo)clickedItem.Tag).TwoLetterISOLanguageName));
+            var culture = new CultureInfo(clickedItem.Tag.ToString());
+            _broadcastMessenger.BroadcastLocation = new Uri(TextUtil.EmbedLang(@"http://videoapp.example/xml/broadcasts-{lang}.xml", culture.TwoLetterISOLanguageName));
         }
 
         private void MainActionButton_Click(object sender, RoutedEventArgs e)
