@@ -1,7 +1,7 @@
 namespace VD.Core.Settings
 {
     /// <summary>
-    /// The addresses of the feeds, search and update servers (issue 14's part of the settings).
+    /// The addresses of the feeds, search and update servers.
     /// </summary>
     public partial class ApplicationSettings
     {
