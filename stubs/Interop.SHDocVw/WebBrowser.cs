@@ -1,6 +1,6 @@
 // Stand-in for Internet Explorer's object model (SHDocVw, the browser object that IE hands a helper
 // object as its site). IE itself is not rebuilt: Navigate plays IE loading a page, raising the two
-// events that 004_IEExtension handles. Only the members its callers use are here.
+// events that IEExtension handles. Only the members its callers use are here.
 namespace SHDocVw
 {
     public delegate void DWebBrowserEvents2_DocumentCompleteEventHandler(object pDisp, ref object URL);

@@ -1,7 +1,7 @@
 // Stand-in for Internet Explorer's object model (mshtml, the HTML document of a page). IE itself is
 // not rebuilt: a page is a plain in-memory element tree with no layout engine, where an element's
 // offset size is its width/height attributes and its offset position its style left/top, relative
-// to its parent. Only the members that 004_IEExtension and 001_LorleVia use are here.
+// to its parent. Only the members that IEExtension and LorleVia use are here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
