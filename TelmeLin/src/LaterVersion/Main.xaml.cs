@@ -278,8 +278,7 @@ namespace TelmeLin
 
             // The clicked item's Tag holds its language code. Its two-letter ISO code replaces
             // {lang} in the broadcast location.
-            var culture = new CultureInfo(clickedItem.Tag.ToString());
-            _broadcastMessenger.BroadcastLocation = new Uri(TextUtil.EmbedLang(@"http://videoapp.example/xml/broadcasts-{lang}.xml", culture.TwoLetterISOLanguageName));
+            _broadcastMessenger.BroadcastLocation = new Uri(TextUtil.EmbedLang(@"http://videoapp.example/xml/broadcasts-{lang}.xml", new CultureInfo(clickedItem.Tag.ToString()).TwoLetterISOLanguageName));
         }
 
         private void MainActionButton_Click(object sender, RoutedEventArgs e)
