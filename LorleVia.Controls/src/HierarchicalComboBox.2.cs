@@ -46,14 +46,10 @@ namespace LorleVia.Controls
             }
 
             // The editable text box shows the selection through its DataContext, so it is updated
-            // here and in OnSelectedItemChanged. Before the template is applied, OnApplyTemplate sets it instead.
+            // in OnSelectedItemChanged. Before the template is applied, OnApplyTemplate sets it instead.
             set
             {
                 SetValue(HierarchicalComboBox.SelectedItemProperty, value);
-                if (PART_EditableTextBox != null)
-                {
-                    PART_EditableTextBox.DataContext = value;
-                }
             }
         }
         //

@@ -63,13 +63,9 @@ namespace LorleVia.Controls
             get { return (object)GetValue(SelectedItemProperty); }
             set
             {
-                // Bindings write the dependency property directly and skip this setter. In that
-                // case the text box is updated by the property-changed callback.
+                // The text box is updated by the property-changed callback, which also runs for
+                // bindings that write the dependency property directly and skip this setter.
                 SetValue(SelectedItemProperty, value);
-                if (PART_EditableTextBox != null)
-                {
-                    PART_EditableTextBox.DataContext = value;
-                }
             }
         }
 
