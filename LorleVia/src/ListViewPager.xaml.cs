@@ -334,8 +334,8 @@ namespace LorleVia
             {
                 return pageSize;
             }
-            // Changing the size renumbers the pages and re-applies the filter. PageCount divides
-            // by this value, so it must not be zero once a view is set.
+            // Changing the size renumbers the pages and re-applies the filter. Until it is set
+            // (0), there are no pages.
             set
             {
                 bool isChanged = !(pageSize == value);
@@ -390,7 +390,7 @@ namespace LorleVia
         {
             get
             {
-                if (collection == null)
+                if (collection == null || PageSize == 0)
                     return 0;
 
                 IList list = (IList)collection.SourceCollection;
