@@ -128,34 +128,30 @@ namespace TelmeLin
 
 			public void QueueDownloads()
 			{
-				// When this setting is off, nothing from the batch is queued.
-				if (Settings.Default.ShowProceedingAllUrlsMessage)
+				// The queue is suspended while the whole batch is added and resumed
+				// afterwards. A link that fails is logged and skipped, so one bad URL does not
+				// stop the rest.
+				TaskManager.Instance.Suspend();
+				string[] videoURLs = Request.videoURLs;
+				foreach (string empty in videoURLs)
 				{
-					// The queue is suspended while the whole batch is added and resumed
-					// afterwards. A link that fails is logged and skipped, so one bad URL does not
-					// stop the rest.
-					TaskManager.Instance.Suspend();
-					string[] videoURLs = Request.videoURLs;
-					foreach (string empty in videoURLs)
+					try
 					{
-						try
-						{
-							Owner.panelDownload.AddDownloadTask(empty, null, false, Request.folderPath, profile, null, false);
-						}
-						catch (Exception e)
-						{
-							LogManager.Instance.Add(new LogItem
-							{
-								Type = LogItemType.Error,
-								Exception = e,
-								Occured = DateTime.Now,
-								Description = "full download url successful parsed",
-								TaskEventType = TaskEventType.NA
-							});
-						}
+						Owner.panelDownload.AddDownloadTask(empty, null, false, Request.folderPath, profile, null, false);
 					}
-					TaskManager.Instance.Resume();
+					catch (Exception e)
+					{
+						LogManager.Instance.Add(new LogItem
+						{
+							Type = LogItemType.Error,
+							Exception = e,
+							Occured = DateTime.Now,
+							Description = "full download url successful parsed",
+							TaskEventType = TaskEventType.NA
+						});
+					}
 				}
+				TaskManager.Instance.Resume();
 			}
 		}
 
